@@ -1,0 +1,34 @@
+using System;
+
+namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
+{
+	internal class SetGainCommand : RGQCommand
+	{
+		private const byte CommandId = 3;
+
+		private const int GainOffset = 100;
+
+		public SetGainCommand()
+			: base(3)
+		{
+		}
+
+		public SetGainCommand(int gain)
+			: base(3)
+		{
+			Value = gain;
+		}
+
+		public int Value
+		{
+			get
+			{
+				return ParameterValue - GainOffset;
+			}
+			set
+			{
+				ParameterValue = Convert.ToUInt16(value + GainOffset);
+			}
+		}
+	}
+}

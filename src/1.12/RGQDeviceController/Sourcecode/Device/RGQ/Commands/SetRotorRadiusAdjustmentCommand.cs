@@ -1,0 +1,30 @@
+namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
+{
+	internal class SetRotorRadiusAdjustmentCommand : RGQCommand
+	{
+		private const byte CommandId = 88;
+
+		public SetRotorRadiusAdjustmentCommand()
+			: base(88)
+		{
+		}
+
+		public SetRotorRadiusAdjustmentCommand(ushort radius)
+			: this()
+		{
+			ParameterValue = radius;
+		}
+
+		public ushort Value
+		{
+			get
+			{
+				return ParameterValue;
+			}
+			set
+			{
+				ParameterValue = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,21 @@
+namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
+{
+	internal class TurnOffTempControlCommand : RGQCommand
+	{
+		private const byte CommandId = 35;
+
+		public TurnOffTempControlCommand()
+			: base(35)
+		{
+			ParameterValue = 252;
+		}
+
+		protected override int ResponseTimeout
+		{
+			get
+			{
+				return 4000;
+			}
+		}
+	}
+}

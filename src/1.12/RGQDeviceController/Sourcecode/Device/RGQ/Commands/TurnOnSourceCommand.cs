@@ -1,0 +1,34 @@
+using System;
+
+namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
+{
+	internal class TurnOnSourceCommand : RGQCommand
+	{
+		private const byte CommandId = 1;
+
+		private const ushort StartingPosition = 17;
+
+		public TurnOnSourceCommand()
+			: base(1)
+		{
+		}
+
+		public TurnOnSourceCommand(int position)
+			: base(1)
+		{
+			Value = position;
+		}
+
+		public int Value
+		{
+			get
+			{
+				return ParameterValue - 17 + 1;
+			}
+			set
+			{
+				ParameterValue = Convert.ToUInt16(17 + value - 1);
+			}
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using SelmeRa.RGQDeviceController.Device;
+
+namespace SelmeRa.RGQDeviceController.Common
+{
+    public interface IOpticsConfigurationHolder
+    {
+        OpticsConfiguration OpticsConfiguration { get; }
+    }
+}

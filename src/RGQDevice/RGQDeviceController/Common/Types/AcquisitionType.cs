@@ -1,0 +1,8 @@
+namespace SelmeRa.RGQDeviceController.Common.Types
+{
+	public enum AcquisitionType
+	{
+		Cycling,
+		Melt
+	}
+}

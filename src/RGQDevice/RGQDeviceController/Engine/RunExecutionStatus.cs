@@ -1,0 +1,10 @@
+namespace SelmeRa.RGQDeviceController.Common
+{
+	public enum RunExecutionStatus
+	{
+		Undefined,
+		Succeeded,
+		Failed,
+		Aborted
+	};
+}

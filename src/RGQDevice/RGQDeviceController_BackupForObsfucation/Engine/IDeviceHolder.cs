@@ -1,0 +1,9 @@
+using SelmeRa.RGQDeviceController.Common;
+
+namespace SelmeRa.RGQDeviceController.Engine
+{
+    public interface IDeviceHolder
+    {
+        IRealtimeCyclerDevice Device { get; }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
+{
+	internal class SetRotorSizeCommand : RGQCommand
+	{
+		private const byte CommandId = 4;
+
+		public SetRotorSizeCommand()
+			: base(4)
+		{
+		}
+
+		public SetRotorSizeCommand(int size)
+			: base(4)
+		{
+			Value = size;
+		}
+
+		public int Value
+		{
+			get
+			{
+				return ParameterValue;
+			}
+			set
+			{
+				ParameterValue = Convert.ToUInt16(value);
+			}
+		}
+	}
+}

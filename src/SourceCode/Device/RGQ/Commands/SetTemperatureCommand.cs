@@ -1,0 +1,38 @@
+namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
+{
+	internal class SetTemperatureCommand : RGQCommand
+	{
+		private const byte CommandId = 34;
+
+		public SetTemperatureCommand()
+			: base(34)
+		{
+		}
+
+		public SetTemperatureCommand(ushort temp)
+			: base(34)
+		{
+			Value = temp;
+		}
+
+		public ushort Value
+		{
+			get
+			{
+				return ParameterValue;
+			}
+			set
+			{
+				ParameterValue = value;
+			}
+		}
+
+		protected override int ResponseTimeout
+		{
+			get
+			{
+				return 1000;
+			}
+		}
+	}
+}

@@ -1,0 +1,21 @@
+namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
+{
+	internal class StopRotorCommand : RGQCommand
+	{
+		private const byte CommandId = 5;
+
+		public StopRotorCommand()
+			: base(5)
+		{
+			ParameterValue = 0;
+		}
+
+		protected override int ResponseTimeout
+		{
+			get
+			{
+				return 3000;
+			}
+		}
+	}
+}
