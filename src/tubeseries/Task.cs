@@ -21,6 +21,10 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
         /// The command for the current TASK
         /// </summary>
         internal TCmd Command { get { return _command; } }
+
+        internal TCmd GetHandler() { return _command; }
+
+        internal TArg GetArg() { return _args; }
     }
 
 }

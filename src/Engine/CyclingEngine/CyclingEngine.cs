@@ -34,6 +34,35 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
             temperatureSetting = NoTemperature;
         }
 
+        public CyclingEngine(IRealtimeCyclerDevice device, ILog log)
+            : this()
+        {
+            _device = device;
+            _log = log;
+            _executorLoopTaskQueue = new ThreadSafeQueue<Task<CyclingEngineCommandHandler, object>>(TaskQueueCapacity);
+            _eventHandlingLoopTaskQueue = new ThreadSafeQueue<Task<object, object>>(TaskQueueCapacity);
+
+            _executorThread = new Thread(ExecutorThreadProcess)
+            {
+                CurrentCulture = Thread.CurrentThread.CurrentCulture,
+                Name = EngineHandlerThreadName + device.PortName,
+                IsBackground = true
+            };
+            _executorThread.Start();
+            _eventHandlingLoopThread = new Thread(EventhandlerProcess)
+            {
+                CurrentCulture = Thread.CurrentThread.CurrentCulture,
+                Name = EngineHandlerThreadName + device.PortName,
+                IsBackground = true
+            };
+            _eventHandlingLoopThread.Start();
+
+            _device.MachineErrorEvent += DeviceMachineError;
+            _device.MachineWarningEvent += DeviceMachineWarning;
+            _device.DataAcquiredEvent += DeviceDataAcquired;
+            _device.StatusChangedEvent += DeviceStatusChanged;
+        }
+
         ~CyclingEngine()
         {
             Dispose(false);
@@ -1757,6 +1786,8 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
         private readonly IRealtimeCyclerDevice _device;
 
         private const string EngineHandlerThreadName = "CyclingEngineHandler";
+
+        private const int TaskQueueCapacity = 100;
 
         #endregion
 

@@ -81,7 +81,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 		/// <summary>
 		/// Gets or sets the parameter of the command.
 		/// </summary>
-		protected ushort Parameter
+		protected ushort ParameterValue
 		{
 			get { return this.parameters; }
 			set { this.parameters = value; }
@@ -136,6 +136,16 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 			}
 
 			return 0xff;
+		}
+
+		/// <summary>
+		/// Gets the word made of the byte at the index (high) and the next byte (low).
+		/// </summary>
+		/// <param name="byteIndex">The index of the high byte.</param>
+		/// <returns>The word.</returns>
+		public ushort GetWordValue(int byteIndex)
+		{
+			return new Word(this.GetByteValue(byteIndex), this.GetByteValue(byteIndex + 1));
 		}
 
 		/// <summary>

@@ -1,6 +1,6 @@
 namespace SelmeRa.RGQDeviceController.Common
 {
-   using Qiagen.ApplicationFramework.Internationalization;
+   using Ralsatra.ApplicationFramework.Internationalization;
    using System;
    using System.Threading;
    using SelmeRa.RGQDeviceController.Common.Types;
@@ -101,7 +101,7 @@ namespace SelmeRa.RGQDeviceController.Common
       /// Adds the debug item to the queue, which is then processed by the comms thread.
       /// </summary>
       /// <param name="message"></param>
-      public void Debug(QiagenMessage message)
+      public void Debug(RalsatraMessage message)
       {
          if (this.Trace != null)
          {
@@ -113,7 +113,7 @@ namespace SelmeRa.RGQDeviceController.Common
       /// Adds the info message to the queue, which is then processed by the comms thread.        
       /// </summary>
       /// <param name="message"></param>
-      public void Info(QiagenMessage message)
+      public void Info(RalsatraMessage message)
       {
 
          if (this.Trace != null)
@@ -126,7 +126,7 @@ namespace SelmeRa.RGQDeviceController.Common
       /// Adds the warning message to the queue, which is then processed by the comms thread.  
       /// </summary>
       /// <param name="message"></param>
-      public void Warn(QiagenMessage message)
+      public void Warn(RalsatraMessage message)
       {
          if (this.Trace != null)
          {
@@ -138,7 +138,7 @@ namespace SelmeRa.RGQDeviceController.Common
       /// Adds the error message to the queue, which is then processed by the comms thread
       /// </summary>
       /// <param name="message"></param>
-      public void Error(QiagenMessage message)
+      public void Error(RalsatraMessage message)
       {
          if (this.Trace != null)
          {
@@ -150,7 +150,7 @@ namespace SelmeRa.RGQDeviceController.Common
       /// Adds the fatal error message to the queue, which is then processed by the comms thread
       /// </summary>
       /// <param name="message"></param>
-      public void Fatal(QiagenMessage message)
+      public void Fatal(RalsatraMessage message)
       {
          if (this.Trace != null)
          {

@@ -1,9 +1,7 @@
 namespace SelmeRa.RGQDeviceController.Resources
 {
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("DMKSoftware.CodeGenerators.Tools.StronglyTypedResourceBuilderEx", "2.6.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Naming", "CA1724:TypeNamesShouldNotMatchNamespaces")]
-    public class LogMessages
+    public partial class LogMessages
     {
         public class ResourceNames {
             /// <summary>

@@ -28,7 +28,7 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
 			// Add the measured points
 			foreach (OTVPoint otvPoint in otvPoints)
 			{
-				this._compensation.AddPoint(otvPoint.MeasuredTemp(), otvPoint.TempToSet());
+				this._compensation.AddPoint(otvPoint.Set, otvPoint.Applied);
 			}
 		}
 

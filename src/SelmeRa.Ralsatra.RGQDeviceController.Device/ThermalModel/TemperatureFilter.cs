@@ -15,6 +15,24 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
 		{ get { if (dataAvailable) this.Update(); return this.value; } }
 
 		/// <summary>
+		/// Gets or sets the filtered temperature.
+		/// </summary>
+		public double Temperature
+		{
+			get { return this.value; }
+			protected set { this.value = value; }
+		}
+
+		/// <summary>
+		/// Gets or sets the heat block temperature the filter starts from and follows; it is fed through <see cref="TimeOffset"/>.
+		/// </summary>
+		public double HeatBlockInitialisationTemperature
+		{
+			get { return this.timeOffset; }
+			set { this.timeOffset = value; }
+		}
+
+		/// <summary>
 		/// Gets or sets the timeOffset of this filter
 		/// </summary>
 		public double TimeOffset

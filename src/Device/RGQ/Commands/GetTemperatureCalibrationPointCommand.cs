@@ -6,6 +6,10 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
     {
         private const byte CommandId = 61;
 
+        public GetTemperatureCalibrationPointCommand(int index) : base((byte)(CommandId + 2 * index))
+        {
+        }
+
         public double Value
         {
             get

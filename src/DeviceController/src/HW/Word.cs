@@ -14,8 +14,8 @@ namespace SelmeRa.RGQDeviceController.Device
 
         public Word(Byte high, Byte low)
         {
-            High = high;
-            Low = low;
+            HighByte = high;
+            LowByte = low;
         }
 
         private Word()
@@ -26,22 +26,22 @@ namespace SelmeRa.RGQDeviceController.Device
 
         #region Instance methods
 
-        public byte Low
+        public byte LowByte
         {
             get => Convert.ToByte(m_Value & 0x00FF);
             set
             {
-                m_Value ^= Convert.ToUInt16(Low);
+                m_Value ^= Convert.ToUInt16(LowByte);
                 m_Value |= value;
             }
         }
 
-        public byte High
+        public byte HighByte
         {
             get => Convert.ToByte(m_Value >> 8);
             set
             {
-                m_Value ^= Convert.ToUInt16(High << 8);
+                m_Value ^= Convert.ToUInt16(HighByte << 8);
                 m_Value |= Convert.ToUInt16(value << 8);
             }
         }

@@ -5,7 +5,7 @@ using Qiagen.ApplicationFramework.Internationalization;
 
 using SelmeRa.RGQDeviceController.Common;
 using SelmeRa.RGQDeviceController.Common.Types;
-using SelmeRa.RGQDeviceController.Resources.LogMessages;
+using SelmeRa.RGQDeviceController.Resources;
 
 namespace SelmeRa.RGQDeviceController.Device.RGQ
 {

@@ -17,6 +17,16 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
 		private double maxGain;
 		private IEnumerable<IEnumerable<int>> tubeIdsForAllAssays;
 
+		public AutoGain(CompositeRunStep container, ref Channel channel, IEnumerable<IEnumerable<int>> tubeIdsPerAssay, double low, double high, double minGain, double maxGain)
+			: base(container, double.NaN, channel)
+		{
+			this.tubeIdsForAllAssays = tubeIdsPerAssay;
+			this.low = low;
+			this.high = high;
+			this.minGain = minGain;
+			this.maxGain = maxGain;
+		}
+
 		public double ReadoutLow
 		{
 			get

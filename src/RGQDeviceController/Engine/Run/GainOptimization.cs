@@ -15,6 +15,14 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
 		private bool turnOffSource;
 		private IEnumerable<int> tubeIdsForAllAssays;
 
+		public GainOptimization(CompositeRunStep container, ref Channel channel, IEnumerable<int> tubeIds, double high, bool turnOffSource)
+			: base(container, double.NaN, channel)
+		{
+			this.tubeIdsForAllAssays = tubeIds;
+			this.high = high;
+			this.turnOffSource = turnOffSource;
+		}
+
 		public double ReadoutHigh
 		{
 			get

@@ -24,13 +24,13 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
         {
             get
             {
-                return this.tubeFilter.TimeBase;
+                return this.tubeFilter.TimeMachine;
             }
 
             set
             {
-                this.tubeFilter.TimeBase = value;
-                this.sampleFilter.TimeBase = value;
+                this.tubeFilter.TimeMachine = value;
+                this.sampleFilter.TimeMachine = value;
             }
         }
 
@@ -60,8 +60,8 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
 
         public void SetCoolingFlapOpen(bool value)
         {
-            this.tubeFilter.IsCoolingFlapOpen = value;
-            this.sampleFilter.IsCoolingFlapOpen = value;
+            this.tubeFilter.ForcedCooled = value;
+            this.sampleFilter.ForcedCooled = value;
         }
 
         internal void SetOTVPoints(IEnumerable<OTVPoint> points)

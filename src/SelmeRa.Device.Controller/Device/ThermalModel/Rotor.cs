@@ -8,7 +8,6 @@ using SelmeRa.RGQDeviceController.Common.Exceptions;
 using SelmeRa.RGQDeviceController.Common.Interpolator;
 using Ralsatra.ApplicationFramework.Internationalization;
 using SelmeRa.RGQDeviceController.Resources;
-using SelmeRa.RGQDeviceController.Resources.LogMessages;
 using SelmeRa.RGQDeviceController.Common.Types;
 
 namespace SelmeRa.RGQDeviceController.Device.ThermalModel
@@ -33,7 +32,7 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
         private int calibrationAdjustment;
         private int radiusAdjustment;
         private int noOfWells;
-        private Common.ILog _log;
+        private ILog _log;
 
         public string Name
         {
@@ -113,7 +112,7 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
             }
         }
 
-        internal Common.ILog Log
+        internal ILog Log
         {
             get
             {

@@ -23,6 +23,11 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
             this.points = new List<SMatrixElement<T>>(elems);
         }
 
+        public SMatrix(SMatrix<T> other)
+            : this(other.points)
+        {
+        }
+
         public int Count
         {
             get

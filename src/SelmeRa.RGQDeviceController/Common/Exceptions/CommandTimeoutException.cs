@@ -1,6 +1,8 @@
 namespace SelmeRa.RGQDeviceController.Common.Exceptions
 {
    using System;
+   using System.Globalization;
+   using SelmeRa.RGQDeviceController.Device.RGQ;
    /// <summary>
    /// Timeout on the command
    /// </summary>
@@ -13,6 +15,15 @@ namespace SelmeRa.RGQDeviceController.Common.Exceptions
       /// <param name="message"></param>
       public CommandTimeoutException(string message)
          : base(message)
+      {
+      }
+
+      /// <summary>
+      /// Construct an instance of the class for a command that got no response in time.
+      /// </summary>
+      /// <param name="command"></param>
+      public CommandTimeoutException(RGQCommand command)
+         : base(string.Format(CultureInfo.InvariantCulture, "No response to {0} (command byte {1}).", command.GetType().Name, command.Command))
       {
       }
 

@@ -30,6 +30,12 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
         private ITimeBase m_TimeMachine;
         private bool m_AllowForcedCooling;
         private bool m_ForcedCooled;
+        private double m_InternalValue;
+
+        /// <summary>
+        /// The smallest temperature step (the sensor resolution) below which heating follows the filter.
+        /// </summary>
+        private const double Epsilon = 0.01;
 
         #endregion
 
@@ -43,6 +49,12 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
         {
             get => m_ForcedCooled;
             set => m_ForcedCooled = value;
+        }
+
+        private double TargetValue
+        {
+            get => HeatBlockInitialisationTemperature;
+            set => HeatBlockInitialisationTemperature = value;
         }
 
         public ITimeBase TimeMachine
@@ -69,6 +81,17 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
             }
             m_InternalValue = result;
             m_LastUpdate = now;
+        }
+
+        public void Update(double target)
+        {
+            TargetValue = target;
+            Update();
+        }
+
+        public double GetTemperature()
+        {
+            return m_InternalValue;
         }
 
         public override void Reset()

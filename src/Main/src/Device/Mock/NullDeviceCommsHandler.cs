@@ -11,7 +11,7 @@ namespace SelmeRa.RGQDeviceController.Device.Mock
     using SelmeRa.RGQDeviceController.Common;
     using SelmeRa.RGQDeviceController.Device.RGQ;
     using SelmeRa.RGQDeviceController.Device.RGQ.Commands;
-    using SelmeRa.RGQDeviceController.Resources.LogMessages;
+    using static SelmeRa.RGQDeviceController.Resources.LogMessages;
 
     /// <summary>
     /// A communications handler used to communicate with a device which 
@@ -65,6 +65,25 @@ namespace SelmeRa.RGQDeviceController.Device.Mock
         /// simulating the device.
         /// </summary>
         private event MethodInvoker StartRampingTemperature;
+
+        /// <summary>
+        /// The room temperature the simulated device starts at and reports as its ambient temperature.
+        /// </summary>
+        private const double RoomTemperature = 25.0;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="NullDeviceCommsHandler"/> class; its
+        /// configuration comes from <see cref="LoadConfiguration"/>.
+        /// </summary>
+        public NullDeviceCommsHandler(ILog logger)
+            : base(logger)
+        {
+            this.configuration = new Dictionary<string, Word>();
+            this.status = new RGQStatus();
+            this.currentTemperature = RoomTemperature;
+            this.targetTemperature = RoomTemperature;
+            this.blockTemperature = RoomTemperature;
+        }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="NullDeviceCommsHandler"/> class.
@@ -205,83 +224,83 @@ namespace SelmeRa.RGQDeviceController.Device.Mock
                 RalsatraMessage message = new RalsatraMessage(MessageKeys.NullDeviceCommsHandler_Debug_Executing_msg, new object[] { type.Name });
                 this.Log.Debug(message);
 
-                if (typeof(GetModelCommand).Equals(type))
+                if (typeof(GetVersionCommand).Equals(type))
                 {
-                    cmd.SetByteValue(0, this.configuration["MX_FIRM_VER"].HighByte());
-                    cmd.SetByteValue(1, this.configuration["MX_FIRM_VER"].LowByte());
+                    cmd.SetByteValue(0, this.configuration["MX_FIRM_VER"].HighByte);
+                    cmd.SetByteValue(1, this.configuration["MX_FIRM_VER"].LowByte);
                 }
-                else if (typeof(GetSerialNumberCommand).Equals(type))
+                else if (typeof(GetMachineDateCommand).Equals(type))
                 {
-                    cmd.SetByteValue(0, this.configuration["SERIAL_NUMBER"].HighByte());
-                    cmd.SetByteValue(1, this.configuration["SERIAL_NUMBER"].LowByte());
+                    cmd.SetByteValue(0, this.configuration["SERIAL_NUMBER"].HighByte);
+                    cmd.SetByteValue(1, this.configuration["SERIAL_NUMBER"].LowByte);
                 }
-                else if (typeof(GetUnitNumberCommand).Equals(type))
+                else if (typeof(GetMachineSerialCommand).Equals(type))
                 {
-                    cmd.SetByteValue(0, this.configuration["UNIT_NUMBER"].HighByte());
-                    cmd.SetByteValue(1, this.configuration["UNIT_NUMBER"].LowByte());
+                    cmd.SetByteValue(0, this.configuration["UNIT_NUMBER"].HighByte);
+                    cmd.SetByteValue(1, this.configuration["UNIT_NUMBER"].LowByte);
                 }
-                else if (typeof(GetDestinationTypeCommand).Equals(type))
+                else if (typeof(GetDistributorChannelCommand).Equals(type))
                 {
-                    cmd.SetByteValue(0, this.configuration["DESTINATION_TYPE"].HighByte());
-                    cmd.SetByteValue(1, this.configuration["DESTINATION_TYPE"].LowByte());
+                    cmd.SetByteValue(0, this.configuration["DESTINATION_TYPE"].HighByte);
+                    cmd.SetByteValue(1, this.configuration["DESTINATION_TYPE"].LowByte);
                 }
-                else if (typeof(GetOpticsTypeCommand).Equals(type))
+                else if (typeof(GetOpticsConfigCommand).Equals(type))
                 {
-                    cmd.SetByteValue(0, this.configuration["OPTICS_KEY"].HighByte());
-                    cmd.SetByteValue(1, this.configuration["OPTICS_KEY"].LowByte());
+                    cmd.SetByteValue(0, this.configuration["OPTICS_KEY"].HighByte);
+                    cmd.SetByteValue(1, this.configuration["OPTICS_KEY"].LowByte);
                 }
                 else if (typeof(GetTemperatureCalibrationPointCommand).Equals(type))
                 {
-                    int point = ((GetTemperatureCalibrationPointCommand)cmd).CalibrationPointNumber();
+                    int point = ((GetTemperatureCalibrationPointCommand)cmd).Command;
                     int index = (point - 61) / 2;
 
-                    cmd.SetByteValue(0, this.configuration[string.Format(CultureInfo.InvariantCulture, "TPR_CALIB_ACTUAL_{0}", index + 1)].HighByte());
-                    cmd.SetByteValue(1, this.configuration[string.Format(CultureInfo.InvariantCulture, "TPR_CALIB_ACTUAL_{0}", index + 1)].LowByte());
+                    cmd.SetByteValue(0, this.configuration[string.Format(CultureInfo.InvariantCulture, "TPR_CALIB_ACTUAL_{0}", index + 1)].HighByte);
+                    cmd.SetByteValue(1, this.configuration[string.Format(CultureInfo.InvariantCulture, "TPR_CALIB_ACTUAL_{0}", index + 1)].LowByte);
                 }
                 else if (typeof(GetTemperatureCalibrationAppliedCommand).Equals(type))
                 {
-                    int point = ((GetTemperatureCalibrationAppliedCommand)cmd).CalibrationPointNumber();
+                    int point = ((GetTemperatureCalibrationAppliedCommand)cmd).Command;
                     int index = (point - 62) / 2;
 
-                    cmd.SetByteValue(0, this.configuration[string.Format(CultureInfo.InvariantCulture, "TPR_CALIB_APPLIED_{0}", index + 1)].HighByte());
-                    cmd.SetByteValue(1, this.configuration[string.Format(CultureInfo.InvariantCulture, "TPR_CALIB_APPLIED_{0}", index + 1)].LowByte());
+                    cmd.SetByteValue(0, this.configuration[string.Format(CultureInfo.InvariantCulture, "TPR_CALIB_APPLIED_{0}", index + 1)].HighByte);
+                    cmd.SetByteValue(1, this.configuration[string.Format(CultureInfo.InvariantCulture, "TPR_CALIB_APPLIED_{0}", index + 1)].LowByte);
                 }
-                else if (typeof(GetLidTemperatureCalibrationAppliedCommand).Equals(type))
+                else if (typeof(GetCalibratedOvershootCommand).Equals(type))
                 {
                     int point = cmd.GetByteValue(1);
 
-                    cmd.SetByteValue(0, this.configuration[string.Format(CultureInfo.InvariantCulture, "APP_LID_TPR_{0}", point + 1)].HighByte());
-                    cmd.SetByteValue(1, this.configuration[string.Format(CultureInfo.InvariantCulture, "APP_LID_TPR_{0}", point + 1)].LowByte());
+                    cmd.SetByteValue(0, this.configuration[string.Format(CultureInfo.InvariantCulture, "APP_LID_TPR_{0}", point + 1)].HighByte);
+                    cmd.SetByteValue(1, this.configuration[string.Format(CultureInfo.InvariantCulture, "APP_LID_TPR_{0}", point + 1)].LowByte);
                 }
                 else if (typeof(GetStatusCommand).Equals(type))
                 {
                     Word word = new Word(this.status.GetStatus());
 
-                    cmd.SetByteValue(0, word.HighByte());
-                    cmd.SetByteValue(1, word.LowByte());
+                    cmd.SetByteValue(0, word.HighByte);
+                    cmd.SetByteValue(1, word.LowByte);
                 }
-                else if (typeof(GetSampleTemperatureCommand).Equals(type))
+                else if (typeof(GetStatus2Command).Equals(type))
                 {
                     Word word = new Word(this.status.GetFaultStatus());
 
-                    cmd.SetByteValue(0, word.HighByte());
-                    cmd.SetByteValue(1, word.LowByte());
+                    cmd.SetByteValue(0, word.HighByte);
+                    cmd.SetByteValue(1, word.LowByte);
                 }
-                else if (typeof(GetLidTemperatureCommand).Equals(type))
+                else if (typeof(GetTemperatureCommand).Equals(type))
                 {
                     Word word = new Word(Convert.ToUInt16(this.currentTemperature * 100));
 
-                    cmd.SetByteValue(0, word.HighByte());
-                    cmd.SetByteValue(1, word.LowByte());
+                    cmd.SetByteValue(0, word.HighByte);
+                    cmd.SetByteValue(1, word.LowByte);
                 }
-                else if (typeof(GetBlockTemperatureCommand).Equals(type))
+                else if (typeof(GetAmbientTemperatureCommand).Equals(type))
                 {
                     Word word = new Word(Convert.ToUInt16(this.blockTemperature * 10));
 
-                    cmd.SetByteValue(0, word.HighByte());
-                    cmd.SetByteValue(1, word.LowByte());
+                    cmd.SetByteValue(0, word.HighByte);
+                    cmd.SetByteValue(1, word.LowByte);
                 }
-                else if (typeof(OpenLidCommand).Equals(type))
+                else if (typeof(StartAcquisitionCommand).Equals(type))
                 {
                     this.status.SetStatus((ushort)(this.status.GetStatus() | 0x0400));
                 }
@@ -297,46 +316,46 @@ namespace SelmeRa.RGQDeviceController.Device.Mock
 
                     ((GetLastAcquisitionCommand)cmd).FakeData(data);
 
-                    if (this.status.IsScanInProgress())
+                    if (this.status.IsAcquisitionDataReady())
                     {
                         this.status.SetStatus((ushort)(this.status.GetStatus() ^ 0x0400));
                     }
                 }
                 else if (typeof(SetTemperatureCommand).Equals(type))
                 {
-                    if (this.status.IsInstrumentInUse())
+                    if (this.status.IsAtTargetTemperature())
                     {
                         this.status.SetStatus((ushort)(this.status.GetStatus() ^ 0x2000));
                     }
 
-                    this.targetTemperature = 0.01 * ((SetTemperatureCommand)cmd).TargetTemperature();
+                    this.targetTemperature = 0.01 * ((SetTemperatureCommand)cmd).Value;
 
                     this.StartRampingTemperature = new MethodInvoker(this.RampTemperature);
                     this.StartRampingTemperature.BeginInvoke(null, null);
 
-                    if (!this.status.IsBlockAtSetTemperature())
+                    if (!this.status.IsTemperatureControlOn())
                     {
                         this.status.SetStatus((ushort)(this.status.GetStatus() | 0x0200));
                     }
                 }
-                else if (typeof(SetLidTemperatureCommand).Equals(type))
+                else if (typeof(StartRotorCommand).Equals(type))
                 {
                     this.status.SetStatus((ushort)(this.status.GetStatus() | 0x0800));
                 }
-                else if (typeof(StageScanCommand).Equals(type))
+                else if (typeof(StopRotorCommand).Equals(type))
                 {
-                    if (this.status.IsGainCalibrationNotDone())
+                    if (this.status.IsRotorSpinning())
                     {
                         this.status.SetStatus((ushort)(this.status.GetStatus() ^ 0x0800));
                     }
                 }
-                else if (typeof(AbortCommand).Equals(type))
+                else if (typeof(TurnOffTempControlCommand).Equals(type))
                 {
-                    if (this.status.IsBlockAtSetTemperature())
+                    if (this.status.IsTemperatureControlOn())
                     {
                         this.status.SetStatus((ushort)(this.status.GetStatus() ^ 0x0200));
 
-                        if (this.status.IsGainCalibrationNotDone())
+                        if (this.status.IsRotorSpinning())
                         {
                             this.status.SetStatus((ushort)(this.status.GetStatus() ^ 0x0800));
                         }
@@ -443,7 +462,7 @@ namespace SelmeRa.RGQDeviceController.Device.Mock
                     this.currentTemperature -= 0.15;
                 }
 
-                if (this.status.HasFanFailure())
+                if (this.status.IsCoolingFlapOpen())
                 {
                     this.status.SetFaultStatus((ushort)(this.status.GetFaultStatus() ^ 0x0080));
                 }

@@ -4,7 +4,7 @@ using Qiagen.ApplicationFramework.Internationalization;
 using SelmeRa.RGQDeviceController.Common;
 using SelmeRa.RGQDeviceController.Common.Interpolator;
 using SelmeRa.RGQDeviceController.Common.Types;
-using SelmeRa.RGQDeviceController.Resources.LogMessages;
+using static SelmeRa.RGQDeviceController.Resources.LogMessages;
 using System.Diagnostics.CodeAnalysis;
 using SelmeRa.RGQDeviceController.Engine.Run;
 

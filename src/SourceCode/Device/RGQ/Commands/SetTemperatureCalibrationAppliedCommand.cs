@@ -6,6 +6,11 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 	{
 		private const byte CommandId = 52;
 
+		public SetTemperatureCalibrationAppliedCommand(int index, double value) : base((byte)(CommandId + 2 * index))
+		{
+			Value = value;
+		}
+
 		public double Value
 		{
 			get

@@ -6,6 +6,11 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 	{
 		private const byte CommandId = 51;
 
+		public SetTemperatureCalibrationPointCommand(int index, double value) : base((byte)(CommandId + 2 * index))
+		{
+			Value = value;
+		}
+
 		public double Value
 		{
 			get

@@ -197,6 +197,34 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
         private MachineErrorEventHandler machineWarning;
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="SelmeRaQ"/> class without a transport layer.
+        /// The caller adds the rotor definitions through <see cref="Rotors"/> and the shoots through <see cref="AddCalibratedShoot"/>.
+        /// </summary>
+        /// <param name="logger">
+        /// The logger.
+        /// </param>
+        protected SelmeRaQ(ILog logger)
+        {
+            log = logger;
+            Logger.Info(new RalsatraMessage(MessageKeys.SelmeRaQ_Info_CreatingNewInstance_msg));
+            coolingStartTemperatures = new Stack<TemperatureLogEntry>();
+            coolingRates = new Queue<double>();
+            heatingStartTemperatures = new Stack<TemperatureLogEntry>();
+            heatingRates = new Queue<double>();
+            otvLock = new ReaderWriterLockSlim();
+            otvPoints = new List<OTVPoint>();
+            statusLock = new object();
+            timeSource = new TimeSource();
+            machineStatus = new RGQStatus();
+            status = SelmeRa.RGQDeviceController.Common.Status.Offline;
+            deviceInfo = new Info();
+            activeSourcePosition = int.MinValue;
+            activeDetectorPosition = int.MinValue;
+            rotors = new List<Rotor>();
+            calibratedShoots = new Dictionary<string, double>();
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="SelmeRaQ"/> class.
         /// </summary>
         /// <param name="serialPortName">
@@ -271,12 +299,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             add
             {
                 if (port != null)
-                    port.FOIMNNMKPNNAHBJFAHICMHLJMHMIMCBKOLBC += value.Invoke;
+                    port.DataRXHandler += value.Invoke;
             }
             remove
             {
                 if (port != null)
-                    port.FOIMNNMKPNNAHBJFAHICMHLJMHMIMCBKOLBC -= value.Invoke;
+                    port.DataRXHandler -= value.Invoke;
             }
         }
 
@@ -289,12 +317,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             add
             {
                 if (port != null)
-                    port.OCIKALLEKKEJHHPFKEPEDPGHGEKFPJCNPPME += value.Invoke;
+                    port.DataTXHandler += value.Invoke;
             }
             remove
             {
                 if (port != null)
-                    port.OCIKALLEKKEJHHPFKEPEDPGHGEKFPJCNPPME -= value.Invoke;
+                    port.DataTXHandler -= value.Invoke;
             }
         }
 
@@ -321,7 +349,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                         statusPollerThread = new Thread(PollStatus)
                         {
                             CurrentCulture = Thread.CurrentThread.CurrentCulture,
-                            Name = QfvaQCll3i9Cf1Bebq.aPQlY7SGyNiql2b0dy.hIexe1p8v(18676)
+                            Name = "status poller"
                         };
                         statusPollerThread.IsBackground = true;
                         msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_CreatedThread_msg, statusPollerThread.ManagedThreadId);
@@ -557,7 +585,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
         {
             get
             {
-                return port.JHDEIDPBMMMLJKEJAENLGABGPAHDOPNDILME();
+                return port.PortName;
             }
         }
 
@@ -630,7 +658,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             get
             {
                 if (temperatureFilter != null)
-                    return temperatureFilter.EMIPAONGAKKBMPDKAMBECADOMOKMCPOJHNNH();
+                    return temperatureFilter.Value;
                 return estimatedReactionTemperature;
             }
         }
@@ -642,7 +670,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
         {
             get
             {
-                return machineStatus.EMAKLGLFOHMDFJFGNHCCFFJEDEDAANMNDOKH();
+                return machineStatus.IsAtTargetTemperature();
             }
         }
 
@@ -677,7 +705,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                     // To notify dependent entities, the thermal block is now represented as "disconnected".
                     if (deviceDisconnected)
                         AsyncFireMachineError(ErrorType.DeviceDisconnected);
-                    port.LLFOGDDIAEPBJJPFAFKGFHJNFIFGNICLPPMF(deviceDisconnected);
+                    port.DeviceDisconnected = deviceDisconnected;
                 }
             }
         }
@@ -740,7 +768,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 Logger.Debug(msg);
                 ExecuteCommand(new SetGainCommand(0));
                 TurnOffSource();
-                if (machineStatus.JOMJCNFMLFHKOJACMCOGLNBJOJBNFMDHKLHD())
+                if (machineStatus.IsTemperatureControlOn())
                 {
                     msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_NewTargetTemperature_msg, IdleTemperature);
                     Logger.Info(msg);
@@ -750,7 +778,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                     Logger.Debug(msg);
                     TemperatureControlOff();
                 }
-                if (machineStatus.POJNLOILOKOEAHKHKHHHKOJOINNECONOABLN())
+                if (machineStatus.IsRotorSpinning())
                     StopRotor();
 
                 Status = SelmeRa.RGQDeviceController.Common.Status.Connected;
@@ -766,7 +794,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             rotorCommandInProgress = true;
             try
             {
-                if (machineStatus.POJNLOILOKOEAHKHKHHHKOJOINNECONOABLN())
+                if (machineStatus.IsRotorSpinning())
                     throw new InvalidOperationException(SelmeRa.RGQDeviceController.Resources.TechnicalMessages.RotorAlreadySpinning);
 
                 if (rotorType == null)
@@ -774,10 +802,10 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
                 var calibrationCmd = new GetRotorCalibrationCommand();
                 ExecuteCommand(calibrationCmd);
-                var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_SetRotorCalibration_msg, calibrationCmd.OJOBEKOHCKMNMIJLDGIKFNKIBNCGBJCLCDDA() + rotor.CalibrationAdjustment);
-                rotorCalibrationPosition = calibrationCmd.OJOBEKOHCKMNMIJLDGIKFNKIBNCGBJCLCDDA() + rotor.CalibrationAdjustment;
+                var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_SetRotorCalibration_msg, calibrationCmd.ClipPresent + rotor.CalibrationAdjustment);
+                rotorCalibrationPosition = calibrationCmd.ClipPresent + rotor.CalibrationAdjustment;
                 Logger.Info(msg);
-                ExecuteCommand(new SetCurrentRotorCalibrationCommand(Convert.ToByte(calibrationCmd.OJOBEKOHCKMNMIJLDGIKFNKIBNCGBJCLCDDA() + rotor.CalibrationAdjustment)));
+                ExecuteCommand(new SetCurrentRotorCalibrationCommand(Convert.ToByte(calibrationCmd.ClipPresent + rotor.CalibrationAdjustment)));
                 msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_SetRotorAdjustment_msg, rotor.RadiusAdjustment);
                 Logger.Info(msg);
                 ExecuteCommand(new SetRotorRadiusAdjustmentCommand(Convert.ToUInt16(rotor.RadiusAdjustment)));
@@ -805,7 +833,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
         {
             try
             {
-                if (machineStatus.JOMJCNFMLFHKOJACMCOGLNBJOJBNFMDHKLHD())
+                if (machineStatus.IsTemperatureControlOn())
                     throw new InvalidOperationException(SelmeRa.RGQDeviceController.Resources.TechnicalMessages.CannotStopRotor);
                 if (rotorType == null)
                     throw new InvalidOperationException(SelmeRa.RGQDeviceController.Resources.TechnicalMessages.RotorNotDefined);
@@ -827,9 +855,9 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 Logger.Debug(msg);
                 var cmd = new GetRunCounterCommand();
                 ExecuteCommand(cmd);
-                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_RunCounterIndicatesXRuns_msg, cmd.MEBNLBDIFNNJHGKGPDPIOCJBHOLFPGEIPBEE());
+                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_RunCounterIndicatesXRuns_msg, cmd.RunCounter);
                 Logger.Debug(msg);
-                return cmd.MEBNLBDIFNNJHGKGPDPIOCJBHOLFPGEIPBEE();
+                return cmd.RunCounter;
             }
             catch (Exception ex)
             {
@@ -856,7 +884,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
         {
             try
             {
-                if (machineStatus.JOMJCNFMLFHKOJACMCOGLNBJOJBNFMDHKLHD())
+                if (machineStatus.IsTemperatureControlOn())
                 {
                     TemperatureControlOff();
 
@@ -883,7 +911,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 if (reactionTargetTemperature == target)
                     return;
 
-                if (!machineStatus.POJNLOILOKOEAHKHKHHHKOJOINNECONOABLN())
+                if (!machineStatus.IsRotorSpinning())
                     throw new InvalidOperationException(string.Format(CultureInfo.InvariantCulture, SelmeRa.RGQDeviceController.Resources.TechnicalMessages.CannotDoTemperatureControl, machineStatus.ToString()));
 
                 var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_SettingReactionTargetTemperature_msg, target);
@@ -895,9 +923,9 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 Logger.Info(msg);
                 ExecuteCommand(new SetOvershootCommand(Convert.ToInt32(Math.Round(overshoot)), Convert.ToInt32(Math.Round(undershoot))));
 
-                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_TargetTemperature_msg, temperatureFilter.GBPFADFGCEAPAPNBCDPLEIADNPJNFFJMFOHP().TemperatureToSet(target));
+                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_TargetTemperature_msg, temperatureFilter.Compensation.TemperatureToSet(target));
                 Logger.Info(msg);
-                ExecuteCommand(new SetTemperatureCommand(Convert.ToUInt16(Math.Round(temperatureFilter.GBPFADFGCEAPAPNBCDPLEIADNPJNFFJMFOHP().TemperatureToSet(target) * 100))));
+                ExecuteCommand(new SetTemperatureCommand(Convert.ToUInt16(Math.Round(temperatureFilter.Compensation.TemperatureToSet(target) * 100))));
 
                 // notify clients that device is now cooling/heating
                 if (target < reactionTargetTemperature)
@@ -966,7 +994,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
         {
             try
             {
-                if (machineStatus.POJNLOILOKOEAHKHKHHHKOJOINNECONOABLN())
+                if (machineStatus.IsRotorSpinning())
                 {
                     var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_SetGain_msg, channel.Gain);
                     Logger.Info(msg);
@@ -979,16 +1007,16 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                     Logger.Debug(msg);
                     ExecuteCommand(new StartAcquisitionCommand(numberOfRevolutions));
 
-                    if (!machineStatus.PLPMMODNHHAEEJNMFAHOMHLDMPDGBFKJLLOJ())
+                    if (!machineStatus.IsAcquisitionDataReady())
                         throw new InvalidOperationException(SelmeRa.RGQDeviceController.Resources.TechnicalMessages.RGQDataAcqNotReady);
 
                     msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_HarvestingAcquiredData_msg);
                     Logger.Debug(msg);
                     var cmd = new GetLastAcquisitionCommand();
                     ExecuteCommand(cmd);
-                    if (cmd.CNOMCCDNHGAPJECLGGIPILHGPNPKPFKONOJC() != null)
+                    if (cmd.Scans != null)
                     {
-                        msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_RawData_msg, StringUtilities.FormatList(cmd.CNOMCCDNHGAPJECLGGIPILHGPNPKPFKONOJC()));
+                        msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_RawData_msg, StringUtilities.FormatList(cmd.Scans));
                         Logger.Debug(msg);
                         var data = new double[rotor.WellCount];
                         var normalized = new StringBuilder();
@@ -998,9 +1026,9 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                             for (var j = 0; j < numberOfRevolutions; j++)
                             {
                                 if (rotor.WellCount == 36)
-                                    rawValues.Add(cmd.CNOMCCDNHGAPJECLGGIPILHGPNPKPFKONOJC()[rotor.WellCount * 2 * j + i * 2]);
+                                    rawValues.Add(cmd.Scans[rotor.WellCount * 2 * j + i * 2]);
                                 else
-                                    rawValues.Add(cmd.CNOMCCDNHGAPJECLGGIPILHGPNPKPFKONOJC()[rotor.WellCount * j + i]);
+                                    rawValues.Add(cmd.Scans[rotor.WellCount * j + i]);
                             }
 
                             msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Info_RawData_msg, i, StringUtilities.FormatList(rawValues));
@@ -1093,7 +1121,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                     return;
 
                 rotor = rotors.FirstOrDefault(r => r.Name == value);
-                rotor.KABELLDFLCONKDJHBDCNGEEOGEMKDOOPGPPH(log);
+                rotor.Log = log;
                 rotorType = value;
                 InitThermalModel();
             }
@@ -1151,7 +1179,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
         public string OTVCalibrationRotorType
         {
-            get { return QfvaQCll3i9Cf1Bebq.aPQlY7SGyNiql2b0dy.hIexe1p8v(18734); }
+            get { return "72-Well Rotor"; }
         }
 
         public double OTVVolume
@@ -1161,7 +1189,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
         public string OTVCalibrationChannelName
         {
-            get { return OpticsConfiguration.DefaultChannels.First(dc => dc.Name == QfvaQCll3i9Cf1Bebq.aPQlY7SGyNiql2b0dy.hIexe1p8v(19454)).Name; }
+            get { return OpticsConfiguration.DefaultChannels.First(dc => dc.Name == "Green").Name; }
         }
 
         [SuppressMessage("Microsoft.Usage", "CA1806:DoNotRaiseReservedExceptionTypes", Justification = "Only used for generating an assertion, exception is not raised.")]
@@ -1173,7 +1201,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
                 var otvCalibration = new List<Tuple<double, double>>();
                 OtvReadLock(
-                    () => otvPoints.ToList().ForEach(otv => otvCalibration.Add(new Tuple<double, double>(otv.GJECCCCMAFBPIPIIMMJBOKPENOIJHMFGDBCN(), otv.CKIIHAOJGCPACPPCGHOPMMPLMNHKLEEKJNMB()))));
+                    () => otvPoints.ToList().ForEach(otv => otvCalibration.Add(new Tuple<double, double>(otv.Set, otv.Applied))));
                 return otvCalibration.ToArray();
             }
         }
@@ -1215,12 +1243,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
         protected double GetOvershoot(double target, double previous, double ambient)
         {
-            return rotor.GetCompensatedShoot(QfvaQCll3i9Cf1Bebq.aPQlY7SGyNiql2b0dy.hIexe1p8v(18374), ambient, reactionVolume, oilVolume, target, previous, 3, calibratedShoots);
+            return rotor.GetCompensatedShoot(Rotor.ThermalTypeHeatingConstant, ambient, reactionVolume, oilVolume, target, previous, 3, calibratedShoots);
         }
 
         protected double GetUndershoot(double target, double previous, double ambient)
         {
-            return rotor.GetCompensatedShoot(QfvaQCll3i9Cf1Bebq.aPQlY7SGyNiql2b0dy.hIexe1p8v(18392), ambient, reactionVolume, oilVolume, target, previous, 3, calibratedShoots);
+            return rotor.GetCompensatedShoot(Rotor.ThermalTypeCoolingConstant, ambient, reactionVolume, oilVolume, target, previous, 3, calibratedShoots);
         }
 
         ////// Private methods
@@ -1245,11 +1273,11 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 {
                     var missing = rgqStatus.FatalErrorChanged(word) && !rgqStatus.FatalError;
                     var removed = rgqStatus.FatalErrorChanged(word) && rgqStatus.FatalError;
-                    machineStatus.NDEKAAMNGFDIHCFOGEHOELKLMKANGOFOGKDI(word);
+                    machineStatus.SetStatus(word);
                     var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_ChangingMachineStatus_msg, rgqStatus.ToString(), machineStatus.ToString());
                     Logger.Debug(msg);
 
-                    if (machineStatus.EMAKLGLFOHMDFJFGNHCCFFJEDEDAANMNDOKH() && (Status == SelmeRa.RGQDeviceController.Common.Status.Cooling || Status == SelmeRa.RGQDeviceController.Common.Status.Heating))
+                    if (machineStatus.IsAtTargetTemperature() && (Status == SelmeRa.RGQDeviceController.Common.Status.Cooling || Status == SelmeRa.RGQDeviceController.Common.Status.Heating))
                     {
                         msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_TargetTemperatureReached_msg, ChamberSensorTemperature, EstimatedReactionTemperature);
                         Logger.Debug(msg);
@@ -1272,7 +1300,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             {
                 if (rgqStatus.HasSecondaryStatusChanged(word))
                 {
-                    machineStatus.LJABLFNJLBCPKLDEMFMOLJLMONJHJFIPMDHC(word);
+                    machineStatus.SetFaultStatus(word);
                     var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_ChangingMachineStatus_msg, rgqStatus.ToString(), machineStatus.ToString());
                     Logger.Debug(msg);
                     Monitor.PulseAll(statusLock);
@@ -1292,14 +1320,14 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
         private void InitTestRgqStatus()
         {
-            if (machineStatus.JOMJCNFMLFHKOJACMCOGLNBJOJBNFMDHKLHD())
+            if (machineStatus.IsTemperatureControlOn())
             {
                 var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Info_DoingTemperatureControl_msg);
                 Logger.Info(msg);
                 TemperatureControlOff();
             }
 
-            if (machineStatus.POJNLOILOKOEAHKHKHHHKOJOINNECONOABLN())
+            if (machineStatus.IsRotorSpinning())
             {
                 var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Info_RotorSpinning_msg);
                 Logger.Info(msg);
@@ -1343,7 +1371,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             CheckExecStatus();
 
             if (handler.Execute(cmd))
-                SetStatusWord1(cmd.JOCECPILOBGHOCODFHDNBHPEGCNCGHBBMFDL());
+                SetStatusWord1(cmd.Status);
             else
             {
                 var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Error_ExcecutionFailed_msg, cmd.GetType().Name);
@@ -1360,14 +1388,14 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
         /// </param>
         private void HandleMachineError(RGQStatus rgqStatus)
         {
-            if (rotorCommandInProgress && rgqStatus.GAPLJDDMMPPNHPINOEJKBPNCKGPEKLCAOAIG())
+            if (rotorCommandInProgress && rgqStatus.HasCommsError())
             {
-                machineStatus.JPNJKIKLCGAEIGAKLMKFEBGJEELONJNBLCHN(false);
-                rgqStatus.JPNJKIKLCGAEIGAKLMKFEBGJEELONJNBLCHN(false);
-                machineStatus.LNOOBBPJJBKMDDBNBECAODDJKAIOIAPBKLKO(true);
+                machineStatus.SetCommsError(false);
+                rgqStatus.SetCommsError(false);
+                machineStatus.SetRotorStalled(true);
             }
 
-            if (rgqStatus.GAPLJDDMMPPNHPINOEJKBPNCKGPEKLCAOAIG())
+            if (rgqStatus.HasCommsError())
             {
                 //Serial port comms problem
                 AsyncFireMachineError(ErrorType.CommsError);
@@ -1375,44 +1403,44 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 throw new CommunicationException(SelmeRa.RGQDeviceController.Resources.TechnicalMessages.CommandUnexpectedResponse);
             }
 
-            if (rgqStatus.FBEPCMKCEGENJGCAPKBBLKCKNIJJADEKENAK())
+            if (rgqStatus.IsWatchdogReset())
             {
                 AsyncFireMachineError(ErrorType.WatchdogReset);
                 Status = SelmeRa.RGQDeviceController.Common.Status.Error;
                 return;
             }
 
-            if (rgqStatus.MBNJPPCLOLFADOJCHMCPOFBBMJABNJNLAOAH())
+            if (rgqStatus.IsThermistorOpenCircuit())
             {
                 AsyncFireMachineError(ErrorType.ThermistorOpenCircuit);
                 Status = SelmeRa.RGQDeviceController.Common.Status.Error;
                 return;
             }
 
-            if (rgqStatus.ODLCOBJECEKDMJIJIEOCPOEBKJKPBILBKMLE())
+            if (rgqStatus.IsLidOpen())
             {
                 AsyncFireMachineError(ErrorType.LidOpen);
                 Status = SelmeRa.RGQDeviceController.Common.Status.Error;
                 return;
             }
 
-            if (rgqStatus.FKMKEAKANPDFEFAJMCMPGBMHHECILEOGPPOE())
+            if (rgqStatus.IsAirTemperatureOver140())
             {
                 AsyncFireMachineError(ErrorType.AirTemperatureOver140);
                 Status = SelmeRa.RGQDeviceController.Common.Status.Error;
                 return;
             }
 
-            if (rgqStatus.EIPFBGCPMPOHIPNBBCFCIPNIMPHHLHKJDAJG() ||
-                rgqStatus.GEEBEKGPICFIKGBBALFFOLDKBBKGCILPGHGP() ||
-                rgqStatus.DPPMLIHIEDOBAFAIHLFMLOBMNDHBKDDEOKGN())
+            if (rgqStatus.IsDetectorJammed() ||
+                rgqStatus.IsSourceJammed() ||
+                rgqStatus.IsRotorStalled())
             {
                 ErrorType errorType;
 
                 //Optics and rotor
-                if (rgqStatus.EIPFBGCPMPOHIPNBBCFCIPNIMPHHLHKJDAJG())
+                if (rgqStatus.IsDetectorJammed())
                     errorType = ErrorType.DetectorMotorJammed;
-                else if (rgqStatus.GEEBEKGPICFIKGBBALFFOLDKBBKGCILPGHGP())
+                else if (rgqStatus.IsSourceJammed())
                     errorType = ErrorType.SourceMotorJammed;
                 else
                     errorType = ErrorType.RotorStalledOrStopped;
@@ -1424,7 +1452,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
         private void AttemptErrorRecovery(RGQStatus rgqStatus)
         {
-            if (rgqStatus.EIPFBGCPMPOHIPNBBCFCIPNIMPHHLHKJDAJG())
+            if (rgqStatus.IsDetectorJammed())
             {
                 var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Error_DetectorJammed_msg);
                 Logger.Error(msg);
@@ -1432,7 +1460,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 ExecuteCommand(new MoveDetectorCommand(DetectorRecoveryPosition));
                 ExecuteCommand(new HomeSourcesDetectorsCommand());
 
-                if (rgqStatus.EIPFBGCPMPOHIPNBBCFCIPNIMPHHLHKJDAJG())
+                if (rgqStatus.IsDetectorJammed())
                 {
                     msg = new RalsatraMessage(MessageKeys.SelmeRaQ_FatalError_DetectorMovement_msg);
                     Logger.Fatal(msg);
@@ -1452,7 +1480,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 }
             }
 
-            if (rgqStatus.GEEBEKGPICFIKGBBALFFOLDKBBKGCILPGHGP())
+            if (rgqStatus.IsSourceJammed())
             {
                 var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Error_SourceJammed_msg);
                 Logger.Error(msg);
@@ -1460,7 +1488,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 ExecuteCommand(new MoveSourceCommand(SourceRecoveryPosition));
                 ExecuteCommand(new HomeSourcesDetectorsCommand());
 
-                if (rgqStatus.GEEBEKGPICFIKGBBALFFOLDKBBKGCILPGHGP())
+                if (rgqStatus.IsSourceJammed())
                 {
                     msg = new RalsatraMessage(MessageKeys.SelmeRaQ_FatalError_SourceMovement_msg);
                     Logger.Fatal(msg);
@@ -1477,7 +1505,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 }
             }
 
-            if (rgqStatus.DPPMLIHIEDOBAFAIHLFMLOBMNDHBKDDEOKGN())
+            if (rgqStatus.IsRotorStalled())
             {
                 var clearAttempt = 0;
                 for (; clearAttempt < RecoveryAttempts; clearAttempt++)
@@ -1486,11 +1514,11 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                     Logger.Error(msg);
                     ExecuteCommand(new ClearFlagCommand(FlagCommand.RotorStall));
                     TimeBase.Delay(3000);
-                    if (!rgqStatus.DPPMLIHIEDOBAFAIHLFMLOBMNDHBKDDEOKGN())
+                    if (!rgqStatus.IsRotorStalled())
                         break;
                 }
 
-                if (rgqStatus.DPPMLIHIEDOBAFAIHLFMLOBMNDHBKDDEOKGN())
+                if (rgqStatus.IsRotorStalled())
                 {
                     var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_FatalError_FailedToClearRotorStallFlag_msg);
                     Logger.Fatal(msg);
@@ -1580,19 +1608,19 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             deviceInfo = new Info
                 {
                     //Grab firmware version info from commands sent above
-                    FirmwareVersionMajor = versionChk.BADENCHAJBDJFKONOPIPAJPAEPPJNANGANCI(),
-                    FirmwareVersionMinor = versionChk.PIFJENEBFNHAMCAGCAEJAFMJCGCBOMMAHGDA(),
-                    FirmwareVersionBuild = versionChk.HIANPDCJOAHFKGJCADMIBGPOINCBNNBOIMLA(),
+                    FirmwareVersionMajor = versionChk.HardwareVersionMajor,
+                    FirmwareVersionMinor = versionChk.HardwareVersionMinor,
+                    FirmwareVersionBuild = versionChk.SoftwareVersion,
 
-                    DistributionChannel = distributionchk.JGKEACLLKFIDJFGCPEJGNGHNBGPGJIKFDKCO(),
-                    BuildMonth = (datechk.MCDMDJMMGDOKOGPIOEFEBIPNMABGPGIBBKFO() - 1) % 12 + 1,
-                    BuildYear = 2000 + (datechk.MCDMDJMMGDOKOGPIOEFEBIPNMABGPGIBBKFO() - 1) / 12,
+                    DistributionChannel = distributionchk.ChannelSelect,
+                    BuildMonth = (datechk.Date - 1) % 12 + 1,
+                    BuildYear = 2000 + (datechk.Date - 1) / 12,
                 };
 
-            if (serialchk.BAPHJLNIONJHJAFDAONDBDAMNIAHIGFKNKBC() < 100)
-                deviceInfo.SerialNumber = string.Format(CultureInfo.InvariantCulture, QfvaQCll3i9Cf1Bebq.aPQlY7SGyNiql2b0dy.hIexe1p8v(18744), deviceInfo.BuildMonth, deviceInfo.BuildYear % 100, serialchk.BAPHJLNIONJHJAFDAONDBDAMNIAHIGFKNKBC());
+            if (serialchk.SerialNumber < 100)
+                deviceInfo.SerialNumber = string.Format(CultureInfo.InvariantCulture, "{0}{1}0{2}", deviceInfo.BuildMonth, deviceInfo.BuildYear % 100, serialchk.SerialNumber);
             else
-                deviceInfo.SerialNumber = string.Format(CultureInfo.InvariantCulture, QfvaQCll3i9Cf1Bebq.aPQlY7SGyNiql2b0dy.hIexe1p8v(18784), deviceInfo.BuildMonth, deviceInfo.BuildYear % 100, serialchk.BAPHJLNIONJHJAFDAONDBDAMNIAHIGFKNKBC());
+                deviceInfo.SerialNumber = string.Format(CultureInfo.InvariantCulture, "{0}{1}{2}", deviceInfo.BuildMonth, deviceInfo.BuildYear % 100, serialchk.SerialNumber);
 
             log.InstrumentScopeIdentifier = deviceInfo.SerialNumber;
 
@@ -1600,7 +1628,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             var opticsCmd = new GetOpticsConfigCommand();
             ExecuteCommandNoStatusUpdate(opticsCmd);
 
-            deviceInfo.OpticsConfigurationKey = opticsCmd.MFHHFAHLBAALBDMGDKOALMLHFBBOHCLFEMDI();
+            deviceInfo.OpticsConfigurationKey = opticsCmd.OpticsConfig;
 
             msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_Firmware_msg, deviceInfo.ModelDescription, deviceInfo.SerialNumber, deviceInfo.BuildDate, deviceInfo.FirmwareVersionMajor, deviceInfo.FirmwareVersionMinor, deviceInfo.FirmwareVersionBuild, deviceInfo.DistributionChannel, serialPortName);
             Logger.Info(msg);
@@ -1620,7 +1648,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                     {
                         var otvPoint = GetOTVCalibration(i);
                         otvPoints.Add(otvPoint);
-                        msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_OTVCompensation_msg, i, otvPoint.GJECCCCMAFBPIPIIMMJBOKPENOIJHMFGDBCN(), otvPoint.CKIIHAOJGCPACPPCGHOPMMPLMNHKLEEKJNMB());
+                        msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_OTVCompensation_msg, i, otvPoint.Set, otvPoint.Applied);
                         Logger.Info(msg);
 
                         if (!CheckOTVPoint(i, otvPoint))
@@ -1650,11 +1678,11 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             {
                 var cmd = new GetCalibratedOvershootCommand(position);
                 ExecuteCommandNoStatusUpdate(cmd);
-                if (cmd.OADLNKPBGLFMJIADGODNFOCLLHKPFBMFEOFI())
+                if (cmd.HasOvershoot)
                 {
-                    var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_AddShootCalibration_msg, name, cmd.KMNPLINGGGJJEFHIODBPNLKJFOBHDHBOOADP());
+                    var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_AddShootCalibration_msg, name, cmd.Overshoot);
                     Logger.Info(msg);
-                    calibratedShoots[name] = cmd.KMNPLINGGGJJEFHIODBPNLKJFOBHDHBOOADP();
+                    calibratedShoots[name] = cmd.Overshoot;
                 }
             }
         }
@@ -1729,11 +1757,11 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
         {
             //Get latest machine status flags
             UpdateStatus();
-            if (machineStatus.JOMJCNFMLFHKOJACMCOGLNBJOJBNFMDHKLHD())
+            if (machineStatus.IsTemperatureControlOn())
             {
                 ExecuteCommand(new TurnOffTempControlCommand());
                 lock (statusLock)
-                    while (machineStatus.POJNLOILOKOEAHKHKHHHKOJOINNECONOABLN())
+                    while (machineStatus.IsRotorSpinning())
                         Monitor.Wait(statusLock, 5000);
             }
             else
@@ -1764,17 +1792,17 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                         rotor.GetAirCoolingCoefficient(reactionVolume),
                         rotor.GetSampleHeatingCoefficient(reactionVolume),
                         rotor.GetSampleCoolingCoefficient(reactionVolume));
-                    filter.ABPAGICEDLEFPHPKFKCNEHGDHCLHBOPEELKE(timeSource);
+                    filter.TimeBase = timeSource;
                     temperatureFilter = filter;
                 }
 
-                var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_AirHeatingCoefficient_msg, temperatureFilter.KEIOHPPLNDNKPOGBMIBMGGOLAMOHDNCKMFML().LKLCDPJODBPLDEBFKDIHNGMAOLKJKMPCAJMD());
+                var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_AirHeatingCoefficient_msg, temperatureFilter.TubeFilter.HeatingCoefficient);
                 Logger.Debug(msg);
-                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_AirCoolingCoefficient_msg, temperatureFilter.KEIOHPPLNDNKPOGBMIBMGGOLAMOHDNCKMFML().FDPEIPGPADOFBGCHAGJJMLMOOJLAIMGEOLJP());
+                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_AirCoolingCoefficient_msg, temperatureFilter.TubeFilter.CoolingCoefficient);
                 Logger.Debug(msg);
-                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_ReactionHeatingCoefficient_msg, temperatureFilter.FPKDJDLFALCGENOGEPDJKMEHNIGGLPJMKJPO().LKLCDPJODBPLDEBFKDIHNGMAOLKJKMPCAJMD());
+                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_ReactionHeatingCoefficient_msg, temperatureFilter.SampleFilter.HeatingCoefficient);
                 Logger.Debug(msg);
-                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_ReactionCoolingCoefficient_msg, temperatureFilter.FPKDJDLFALCGENOGEPDJKMEHNIGGLPJMKJPO().FDPEIPGPADOFBGCHAGJJMLMOOJLAIMGEOLJP());
+                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_ReactionCoolingCoefficient_msg, temperatureFilter.SampleFilter.CoolingCoefficient);
                 Logger.Debug(msg);
             }
         }
@@ -1790,9 +1818,9 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             {
                 if (temperatureFilter != null)
                 {
-                    temperatureFilter.SetCoolingFlapOpen(machineStatus.MMCKBENMHENMPPJMJENNGIMEMCHLOPMJBHHC());
-                    temperatureFilter.FJKGJCPCAIEJNECIOPGHIGDIAIPJJFOHPJEE(chamberSensorTemperature);
-                    estimatedReactionTemperature = temperatureFilter.GBPFADFGCEAPAPNBCDPLEIADNPJNFFJMFOHP().GetTemperature(chamberSensorTemperature);
+                    temperatureFilter.SetCoolingFlapOpen(machineStatus.IsCoolingFlapOpen());
+                    temperatureFilter.TimeOffset = chamberSensorTemperature;
+                    estimatedReactionTemperature = temperatureFilter.Compensation.GetTemperature(chamberSensorTemperature);
                 }
             }
         }
@@ -1804,7 +1832,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
             ExecuteCommandNoStatusUpdate(getTempCmd);
             ExecuteCommandNoStatusUpdate(getAppliedCmd);
-            return new OTVPoint(getTempCmd.IAEELPONFMBHIDDMPOFCLFPPLGOHIOHCDJHN(), getAppliedCmd.IAEELPONFMBHIDDMPOFCLFPPLGOHIOHCDJHN());
+            return new OTVPoint(getTempCmd.Value, getAppliedCmd.Value);
         }
 
         private bool CheckOTVPoint(int index, OTVPoint otvPoint)
@@ -1812,16 +1840,16 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             // range check
             //
             RalsatraMessage msg;
-            if (otvPoint.CKIIHAOJGCPACPPCGHOPMMPLMNHKLEEKJNMB() < OtvAppliedRange[0] || otvPoint.CKIIHAOJGCPACPPCGHOPMMPLMNHKLEEKJNMB() > OtvAppliedRange[1])
+            if (otvPoint.Applied < OtvAppliedRange[0] || otvPoint.Applied > OtvAppliedRange[1])
             {
-                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Error_PointOutsideRange_msg, index, otvPoint.CKIIHAOJGCPACPPCGHOPMMPLMNHKLEEKJNMB(), OtvAppliedRange[0], OtvAppliedRange[1]);
+                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Error_PointOutsideRange_msg, index, otvPoint.Applied, OtvAppliedRange[0], OtvAppliedRange[1]);
                 Logger.Error(msg);
                 return false;
             }
 
-            if (otvPoint.CKIIHAOJGCPACPPCGHOPMMPLMNHKLEEKJNMB() < otvPoint.GJECCCCMAFBPIPIIMMJBOKPENOIJHMFGDBCN() || otvPoint.CKIIHAOJGCPACPPCGHOPMMPLMNHKLEEKJNMB() > otvPoint.GJECCCCMAFBPIPIIMMJBOKPENOIJHMFGDBCN() + OtvMaxOffsets[index])
+            if (otvPoint.Applied < otvPoint.Set || otvPoint.Applied > otvPoint.Set + OtvMaxOffsets[index])
             {
-                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Error_PointOutsideRange_msg, index, otvPoint.CKIIHAOJGCPACPPCGHOPMMPLMNHKLEEKJNMB(), otvPoint.GJECCCCMAFBPIPIIMMJBOKPENOIJHMFGDBCN(), otvPoint.GJECCCCMAFBPIPIIMMJBOKPENOIJHMFGDBCN() + OtvMaxOffsets[index]);
+                msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Error_PointOutsideRange_msg, index, otvPoint.Applied, otvPoint.Set, otvPoint.Set + OtvMaxOffsets[index]);
                 Logger.Error(msg);
                 return false;
             }
@@ -1935,7 +1963,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
             var cmd2 = new GetStatus2Command();
             ExecuteCommand(cmd2);
-            SetStatusWord2(cmd2.JMJIOPOLKDJIMDOBLINLPHCFMIEIEKNNIBKN());
+            SetStatusWord2(cmd2.MeasuringRotorTemp);
         }
 
         private void ReadTemperatures()
@@ -1943,12 +1971,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             var cmd = new GetTemperatureCommand();
             ExecuteCommand(cmd);
 
-            chamberSensorTemperature = cmd.IAEELPONFMBHIDDMPOFCLFPPLGOHIOHCDJHN() / 100d;
+            chamberSensorTemperature = cmd.Temperature / 100d;
 
             var ambchk = new GetAmbientTemperatureCommand();
             ExecuteCommand(ambchk);
 
-            ambientTemperature = ambchk.IAEELPONFMBHIDDMPOFCLFPPLGOHIOHCDJHN() / 10d;
+            ambientTemperature = ambchk.ADCValue / 10d;
         }
 
         /// <summary>
