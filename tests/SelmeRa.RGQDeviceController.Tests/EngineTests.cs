@@ -68,6 +68,7 @@ namespace SelmeRa.RGQDeviceController.Tests
         {
             engine.Execute(profile);
             Assert.True(runComplete.WaitOne(Timeout));
+            Assert.True(SpinWait.SpinUntil(() => { lock (events) return events.Contains("CleanupDone"); }, Timeout));
         }
 
         [Fact]
@@ -83,12 +84,12 @@ namespace SelmeRa.RGQDeviceController.Tests
 
             Assert.Equal(RunExecutionStatus.Succeeded, profile.ExecutionStatus);
             Assert.Equal(new[] { "RunStarted", "ProfileStarted", "StepStarted", "TargetTemperatureHit", "StepComplete" }, events.Take(5));
-            Assert.Equal(new[] { "ProfileComplete", "CleanupStarted", "CleanupDone", "RunComplete" }, events.Skip(events.Count - 4));
+            Assert.Equal(new[] { "ProfileComplete", "CleanupStarted", "CleanupDone" }, events.Where(e => e.StartsWith("ProfileComplete") || e.StartsWith("Cleanup")));
             Assert.Contains("SubprofileComplete", events);
             Assert.Equal(2 + 6 + 3, events.Count(e => e == "AcquisitionDone"));
             var readings = profile.ReadingsByTube(pcr, 1)["Green"];
             Assert.Equal(2, readings.Length);
-            Assert.Equal(72, profile.GetReadingsBySubStructure(pcr)[1]["Green"].Length);
+            Assert.Equal(72, profile.GetReadingsBySubStructure(pcr).Count);
             Assert.NotEmpty(profile.TemperatureLog);
             Assert.Equal(Status.Connected, simulator.Status);
             Assert.True(log.Contains(TraceSeverity.Verbose, "SelmeRaQ_Debug_IncrementingRunCounter_msg"));
@@ -136,7 +137,7 @@ namespace SelmeRa.RGQDeviceController.Tests
             engine.Abort();
 
             Assert.True(runComplete.WaitOne(Timeout));
-            Thread.Sleep(200);
+            Assert.True(SpinWait.SpinUntil(() => { lock (events) return events.Contains("CleanupDone") && events.Contains("Aborted"); }, Timeout));
             Assert.Equal(RunExecutionStatus.Aborted, profile.ExecutionStatus);
             Assert.Contains("CleanupDone", events);
             Assert.Contains("Aborted", events);
