@@ -700,11 +700,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 if (deviceDisconnected == value)
                     return;
                 deviceDisconnected = value;
+
+                // To notify dependent entities, the thermal block is now represented as "disconnected".
+                if (deviceDisconnected)
+                    AsyncFireMachineError(ErrorType.DeviceDisconnected);
                 if (port != null)
                 {
-                    // To notify dependent entities, the thermal block is now represented as "disconnected".
-                    if (deviceDisconnected)
-                        AsyncFireMachineError(ErrorType.DeviceDisconnected);
                     port.DeviceDisconnected = deviceDisconnected;
                 }
             }
