@@ -20,7 +20,7 @@ namespace SelmeRa.RGQDeviceController.Examples
     {
         public static void Main()
         {
-            var log = new TraceSupport((severity, message) => { if (severity >= TraceSeverity.Info) Console.WriteLine("  [{0}] {1}", severity, message); });
+            var log = new TraceSupport((severity, message) => { if (severity >= TraceSeverity.Warn) Console.WriteLine("  [{0}] {1}", severity, message); });
 
             var simulator = new Simulator(log);
             simulator.LoadConfiguration(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SimulatorConfiguration.xml"));
