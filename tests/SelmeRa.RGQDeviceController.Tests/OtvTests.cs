@@ -93,8 +93,8 @@ namespace SelmeRa.RGQDeviceController.Tests
 
             Assert.True(otvDone.WaitOne(Timeout));
             Assert.Equal(Nominals, points.Select(p => p.Item1));
+            Assert.True(SpinWait.SpinUntil(() => engine.ReactionVolume == 25, Timeout));
             Assert.Equal(TestRig.RotorName, engine.RotorType);
-            Assert.Equal(25, engine.ReactionVolume);
 
             var inForce = simulator.OTVCalibration;
             engine.UpdateOTVCalibration(inForce);
