@@ -13,7 +13,7 @@ using CyclingEngineClass = SelmeRa.RGQDeviceController.Engine.CyclingEngine.Cycl
 
 namespace SelmeRa.RGQDeviceController.Tests
 {
-    public class EngineTests
+    public class EngineTests : IDisposable
     {
         private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(60);
 
@@ -54,6 +54,11 @@ namespace SelmeRa.RGQDeviceController.Tests
             engine.ReactionVolume = 25;
             simulator.AddCalibratedShoot(TestRig.ShootName, 0);
             green = TestRig.Optics().DefaultChannels[0];
+        }
+
+        public void Dispose()
+        {
+            engine.Dispose();
         }
 
         private void Add(string name)

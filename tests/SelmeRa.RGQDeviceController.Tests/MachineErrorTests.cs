@@ -11,7 +11,7 @@ using CyclingEngineClass = SelmeRa.RGQDeviceController.Engine.CyclingEngine.Cycl
 
 namespace SelmeRa.RGQDeviceController.Tests
 {
-    public class MachineErrorTests
+    public class MachineErrorTests : IDisposable
     {
         private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(30);
 
@@ -31,6 +31,11 @@ namespace SelmeRa.RGQDeviceController.Tests
             simulator.Open();
             simulator.Initialize();
             simulator.RotorType = TestRig.RotorName;
+        }
+
+        public void Dispose()
+        {
+            simulator.Dispose();
         }
 
         private bool Reported(List<ErrorType> list, ErrorType type)

@@ -103,6 +103,7 @@ namespace SelmeRa.RGQDeviceController.Tests
             Assert.True(committed.WaitOne(Timeout));
             Assert.Equal(new[] { true, false }, commits);
             Assert.Equal(inForce, simulator.OTVCalibration);
+            engine.Dispose();
         }
     }
 }

@@ -24,6 +24,7 @@ namespace SelmeRa.RGQDeviceController.Tests
             simulator.SwitchTemperatureControlOff();
             simulator.StopRotor();
             simulator.Close();
+            simulator.Dispose();
         }
     }
 }
