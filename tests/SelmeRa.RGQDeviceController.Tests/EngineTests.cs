@@ -151,6 +151,45 @@ namespace SelmeRa.RGQDeviceController.Tests
         }
 
         [Fact]
+        public void AMachineErrorDuringARunFailsItAndAWarningIsLogged()
+        {
+            IRunStep failedStep = null;
+            engine.RunExecFailure += (s, e) => failedStep = e.FailedStep;
+            var profile = RunStructure.CreateInstance();
+            profile.AddTwoStepCycle(1, new CycleStep[0], new Channel[0], 95, TimeSpan.FromSeconds(200), 60, TimeSpan.FromSeconds(200));
+            engine.Execute(profile);
+            Assert.True(SpinWait.SpinUntil(() => { lock (events) return events.Contains("TargetTemperatureHit"); }, Timeout));
+
+            simulator.TriggerAsyncMachineWarning(ErrorType.SourceMotorJammed);
+            simulator.TriggerAsyncMachineError(ErrorType.LidOpen);
+
+            Assert.True(runComplete.WaitOne(Timeout));
+            Assert.Equal(RunExecutionStatus.Failed, profile.ExecutionStatus);
+            Assert.IsType<PCRHoldStep>(failedStep);
+            Assert.True(log.Contains(TraceSeverity.Fatal, "CyclingEngine_ProfileExecutionFailed_msg"));
+            Assert.True(log.Contains(TraceSeverity.Warn, "CyclingEngine_Warning_DeviceMachineWarning_msg"));
+        }
+
+        [Fact]
+        public void ADisconnectionDuringAHoldEndsTheRunWithoutCleanupCommands()
+        {
+            var errors = new List<ErrorType>();
+            simulator.MachineErrorEvent += (s, e) => { lock (errors) errors.Add(e.Error); };
+            var profile = RunStructure.CreateInstance();
+            profile.AddHold(60, TimeSpan.FromSeconds(200));
+            engine.Execute(profile);
+            Assert.True(SpinWait.SpinUntil(() => { lock (events) return events.Contains("TargetTemperatureHit"); }, Timeout));
+
+            engine.DeviceDisconnected = true;
+
+            Assert.True(runComplete.WaitOne(Timeout));
+            Assert.Equal(RunExecutionStatus.Failed, profile.ExecutionStatus);
+            Assert.True(log.Contains(TraceSeverity.Fatal, "CyclingEngine_FatalFailureDuringProfileExecution_msg"));
+            Assert.False(log.Contains(TraceSeverity.Verbose, "SelmeRaQ_Debug_TurnOffDetector_msg"));
+            Assert.True(SpinWait.SpinUntil(() => { lock (errors) return errors.Contains(ErrorType.DeviceDisconnected); }, Timeout));
+        }
+
+        [Fact]
         public void CleanupGoesToTheIdleTemperatureAndSwitchesTemperatureControlOff()
         {
             simulator.StartRotor();
