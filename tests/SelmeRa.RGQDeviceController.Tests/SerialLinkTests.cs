@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Ralsatra.ApplicationFramework.Internationalization;
+using SelmeRa.Instrument;
+using SelmeRa.RGQDeviceController.Common;
+using SelmeRa.RGQDeviceController.Common.Exceptions;
+using SelmeRa.RGQDeviceController.Device;
+using SelmeRa.RGQDeviceController.Device.RGQ;
+using SelmeRa.RGQDeviceController.Device.RGQ.Commands;
+using SelmeRa.RGQDeviceController.Engine;
+using SelmeRa.RGQDeviceController.Engine.CyclingEngine;
+using SelmeRa.RGQDeviceController.Engine.Run;
+using SelmeRa.RGQDeviceController.Resources;
+using Xunit;
+using Channel = SelmeRa.RGQDeviceController.Common.Types.Channel;
+
+namespace SelmeRa.RGQDeviceController.Tests
+{
+    /// <summary>
+    /// <see cref="SelmeRaQ"/> on a serial port, against the instrument stand-in on a pseudo-terminal
+    /// (run with the modem-line shim preloaded, as <c>.ci/run</c> does).
+    /// </summary>
+    public class SerialLinkTests
+    {
+        [Fact]
+        public void InitializeAndAShortRunReadTheInstrument()
+        {
+            var log = new TraceSupport();
+            using (var instrument = new InstrumentStandIn())
+            {
+                var device = Connect(instrument.Start(), log);
+                var engine = new CyclingEngine(device, log);
+                var initDone = new ManualResetEvent(false);
+                engine.InitDone += sender => initDone.Set();
+                engine.Initialize();
+                Assert.True(initDone.WaitOne(TimeSpan.FromSeconds(30)));
+                Assert.Equal(Status.Ready, device.Status);
+                Assert.Equal("621117", device.DeviceInfo.SerialNumber);
+                Assert.Equal(6, device.DeviceInfo.OpticsConfigurationKey);
+
+                Configure(device);
+                var profile = RunStructure.CreateInstance();
+                var cycle = profile.AddTwoStepCycle(1, new[] { CycleStep.Annealing }, new[] { Green() }, 70, TimeSpan.FromSeconds(1), 60, TimeSpan.FromSeconds(1));
+                var runComplete = new ManualResetEvent(false);
+                engine.RunComplete += () => runComplete.Set();
+                engine.Execute(profile);
+                Assert.True(runComplete.WaitOne(TimeSpan.FromSeconds(60)));
+
+                Assert.Equal(RunExecutionStatus.Succeeded, profile.ExecutionStatus);
+                Func<int, double> tube = id => profile.ReadingsByTube(cycle, id)["Green"].Single().Fluorescence;
+                Assert.True(tube(1) < tube(5) / 3, "the dye of tube 1 has melted at 60 °C, that of tube 5 has not");
+                Assert.InRange(tube(30), tube(50) * 0.9, tube(50) * 1.1);
+                device.Close();
+            }
+        }
+
+        [Fact]
+        public void AnUnansweredCommandTimesOutAndTheNextOneSucceeds()
+        {
+            var log = new RecordingLog();
+            using (var instrument = new InstrumentStandIn())
+            {
+                var device = Connect(instrument.Start(), log);
+                instrument.DropNextCommand = true;
+                device.GetRunCount();
+                var warning = Assert.Single(log.Find(LogMessages.MessageKeys.RGQCommunicationHandler_Warning_ExecutionFailed_msg));
+                Assert.Equal(new CommandTimeoutException(new GetRunCounterCommand()).Message, warning.Arguments[1]);
+
+                Assert.Equal(137, device.GetRunCount());
+                device.Close();
+            }
+        }
+
+        [Fact]
+        public void AScanFrameWithABadChecksumIsRejected()
+        {
+            var log = new RecordingLog();
+            using (var instrument = new InstrumentStandIn())
+            {
+                // Not initialised, so that no status poll is under way when Close stops the port's reading.
+                var device = Connect(instrument.Start(), log);
+                Configure(device);
+                device.StartRotor();
+                instrument.CorruptNextScan = true;
+                Assert.ThrowsAny<Exception>(() => device.AcquireData(Green(), 2));
+
+                // The handler logs the error each time data arrives while the bad frame is in its buffer.
+                var expected = CodeError(() => new CommunicationException(TechnicalMessages.CommandChecksumFailure));
+                Assert.All(log.Find(LogMessages.MessageKeys.RGQCommunicationHandler_ParsingError_msg), error =>
+                {
+                    Assert.Equal(nameof(GetLastAcquisitionCommand), error.Arguments[0]);
+                    Assert.IsType(expected.GetType(), error.Arguments[1]);
+                    Assert.Equal(expected.Message, ((Exception)error.Arguments[1]).Message);
+                });
+                Assert.NotEmpty(log.Find(LogMessages.MessageKeys.RGQCommunicationHandler_ParsingError_msg));
+                device.Close();
+            }
+        }
+
+        private static SelmeRaQ Connect(string port, ILog log)
+        {
+            var device = new SelmeRaQ(port, log);
+            device.SetOpticalConfiguration(TestRig.Optics());
+            device.Rotors.Add(TestRig.CreateRotor());
+            device.Open();
+            return device;
+        }
+
+        private static void Configure(SelmeRaQ device)
+        {
+            device.RotorType = TestRig.RotorName;
+            device.ReactionVolume = 25;
+            device.AddCalibratedShoot(TestRig.ShootName, 0);
+        }
+
+        private static Channel Green()
+        {
+            var channel = TestRig.Optics().DefaultChannels.Single();
+            channel.Gain = 0;
+            return channel;
+        }
+
+        /// <summary>
+        /// The exception the code builds for an error: <see cref="CommunicationException"/> with its text, or, while
+        /// the library's resource texts are not embedded, the exception reading the text throws.
+        /// </summary>
+        private static Exception CodeError(Func<Exception> create)
+        {
+            try
+            {
+                return create();
+            }
+            catch (Exception ex)
+            {
+                return ex;
+            }
+        }
+
+        /// <summary>A log that keeps the messages unrendered.</summary>
+        private sealed class RecordingLog : ILog
+        {
+            private readonly List<RalsatraMessage> messages = new List<RalsatraMessage>();
+
+            public string InstrumentScopeIdentifier { get; set; }
+
+            public string PortName { get; set; }
+
+            public void Debug(RalsatraMessage message) { }
+
+            public void Info(RalsatraMessage message) { }
+
+            public void Warn(RalsatraMessage message) { Add(message); }
+
+            public void Error(RalsatraMessage message) { Add(message); }
+
+            public void Fatal(RalsatraMessage message) { Add(message); }
+
+            public RalsatraMessage[] Find(MessageKey key)
+            {
+                lock (messages)
+                    return messages.Where(m => m.Key == key).ToArray();
+            }
+
+            private void Add(RalsatraMessage message)
+            {
+                lock (messages)
+                    messages.Add(message);
+            }
+        }
+    }
+}
