@@ -6,11 +6,11 @@ using SelmeRa.RGQDeviceController.Common;
 namespace SelmeRa.RGQDeviceController.Tests
 {
     /// <summary>
-    /// An <see cref="ILog"/> of the tests' own that records the keys of the messages it is given.
+    /// An <see cref="ILog"/> of the tests' own that keeps the messages it is given, unrendered.
     /// </summary>
     internal class RecordingLog : ILog
     {
-        private readonly List<KeyValuePair<TraceSeverity, string>> messages = new List<KeyValuePair<TraceSeverity, string>>();
+        private readonly List<KeyValuePair<TraceSeverity, RalsatraMessage>> messages = new List<KeyValuePair<TraceSeverity, RalsatraMessage>>();
 
         public string InstrumentScopeIdentifier { get; set; }
 
@@ -20,7 +20,15 @@ namespace SelmeRa.RGQDeviceController.Tests
         {
             lock (messages)
             {
-                return messages.Any(m => m.Key == severity && m.Value == key);
+                return messages.Any(m => m.Key == severity && m.Value.Key.Name == key);
+            }
+        }
+
+        public RalsatraMessage[] Find(MessageKey key)
+        {
+            lock (messages)
+            {
+                return messages.Where(m => m.Value.Key == key).Select(m => m.Value).ToArray();
             }
         }
 
@@ -38,7 +46,7 @@ namespace SelmeRa.RGQDeviceController.Tests
         {
             lock (messages)
             {
-                messages.Add(new KeyValuePair<TraceSeverity, string>(severity, message.Key.Name));
+                messages.Add(new KeyValuePair<TraceSeverity, RalsatraMessage>(severity, message));
             }
         }
     }

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Ralsatra.ApplicationFramework.Internationalization;
 using SelmeRa.Instrument;
 using SelmeRa.RGQDeviceController.Common;
 using SelmeRa.RGQDeviceController.Common.Exceptions;
@@ -87,7 +85,7 @@ namespace SelmeRa.RGQDeviceController.Tests
                 Assert.ThrowsAny<Exception>(() => device.AcquireData(Green(), 2));
 
                 // The handler logs the error each time data arrives while the bad frame is in its buffer.
-                var expected = CodeError(() => new CommunicationException(TechnicalMessages.CommandChecksumFailure));
+                var expected = new CommunicationException(TechnicalMessages.CommandChecksumFailure);
                 Assert.All(log.Find(LogMessages.MessageKeys.RGQCommunicationHandler_ParsingError_msg), error =>
                 {
                     Assert.Equal(nameof(GetLastAcquisitionCommand), error.Arguments[0]);
@@ -120,54 +118,6 @@ namespace SelmeRa.RGQDeviceController.Tests
             var channel = TestRig.Optics().DefaultChannels.Single();
             channel.Gain = 0;
             return channel;
-        }
-
-        /// <summary>
-        /// The exception the code builds for an error: <see cref="CommunicationException"/> with its text, or, while
-        /// the library's resource texts are not embedded, the exception reading the text throws.
-        /// </summary>
-        private static Exception CodeError(Func<Exception> create)
-        {
-            try
-            {
-                return create();
-            }
-            catch (Exception ex)
-            {
-                return ex;
-            }
-        }
-
-        /// <summary>A log that keeps the messages unrendered.</summary>
-        private sealed class RecordingLog : ILog
-        {
-            private readonly List<RalsatraMessage> messages = new List<RalsatraMessage>();
-
-            public string InstrumentScopeIdentifier { get; set; }
-
-            public string PortName { get; set; }
-
-            public void Debug(RalsatraMessage message) { }
-
-            public void Info(RalsatraMessage message) { }
-
-            public void Warn(RalsatraMessage message) { Add(message); }
-
-            public void Error(RalsatraMessage message) { Add(message); }
-
-            public void Fatal(RalsatraMessage message) { Add(message); }
-
-            public RalsatraMessage[] Find(MessageKey key)
-            {
-                lock (messages)
-                    return messages.Where(m => m.Key == key).ToArray();
-            }
-
-            private void Add(RalsatraMessage message)
-            {
-                lock (messages)
-                    messages.Add(message);
-            }
         }
     }
 }
