@@ -9,7 +9,7 @@ namespace SelmeRa.Instrument
     /// A plain stand-in of the instrument on a pseudo-terminal: it answers each 5-byte command packet
     /// (<c>0x35 cmd paramLow paramHigh 0x53</c>) with its answer frame and the status frame, and the scan
     /// request with a scan frame. Its chamber ramps at a fixed rate in real time; its fluorescence follows
-    /// that temperature: tubes 1-24 hold three reference dyes that melt near 50, 75 and 95 °C.
+    /// that temperature: tubes 1-24 hold three reference dyes whose signal dips as they melt near 50, 75 and 95 °C.
     /// </summary>
     public sealed class InstrumentStandIn : IDisposable
     {
@@ -25,6 +25,10 @@ namespace SelmeRa.Instrument
         private const double Ambient = 23.5;
 
         private static readonly double[] MeltingTemperatures = { 50.4, 75.6, 95.3 };
+
+        /// <summary>The chamber temperatures at which the samples reach 35, 50, 75 and 95 °C: the samples lag the chamber.</summary>
+        private static readonly double[] ChamberAtSample = { 35, 50.8, 76.6, 97.1 };
+        private static readonly double[] SampleAtChamber = { 35, 50, 75, 95 };
 
         private readonly object sync = new object();
         private readonly Random noise = new Random(11);
@@ -226,14 +230,23 @@ namespace SelmeRa.Instrument
             return frame;
         }
 
-        /// <summary>Counts of a tube (0-based) at the current temperature: a melting curve for tubes 1-24, flat otherwise.</summary>
+        /// <summary>Counts of a tube (0-based) at the current temperature: for tubes 1-24 a dye whose signal dips at its melting temperature, flat otherwise.</summary>
         private ushort Fluorescence(int tube)
         {
             var signal = 6000.0;
             if (tube < 24)
-                signal = 3000 + 40000 / (1 + Math.Exp((temperature - MeltingTemperatures[tube % 12 / 4]) / 0.8));
+                signal = 40000 * (1 - 0.6 * Math.Exp(-Math.Pow((SampleTemperature() - MeltingTemperatures[tube % 12 / 4]) / 0.3, 2)));
             signal *= 1 + 0.02 * (noise.NextDouble() - 0.5);
             return (ushort)Math.Max(0, Math.Min(65535, Math.Round(signal)));
+        }
+
+        /// <summary>The sample temperature at the current chamber temperature, interpolated between the lags.</summary>
+        private double SampleTemperature()
+        {
+            var i = 1;
+            while (i < ChamberAtSample.Length - 1 && temperature > ChamberAtSample[i])
+                i++;
+            return SampleAtChamber[i - 1] + (temperature - ChamberAtSample[i - 1]) * (SampleAtChamber[i] - SampleAtChamber[i - 1]) / (ChamberAtSample[i] - ChamberAtSample[i - 1]);
         }
 
         private static byte[] Concat(byte[] first, byte[] second)

@@ -40,7 +40,7 @@ namespace SelmeRa.RGQDeviceController.Tests
 
                 Configure(device);
                 var profile = RunStructure.CreateInstance();
-                var cycle = profile.AddTwoStepCycle(1, new[] { CycleStep.Annealing }, new[] { Green() }, 70, TimeSpan.FromSeconds(1), 60, TimeSpan.FromSeconds(1));
+                var cycle = profile.AddTwoStepCycle(1, new[] { CycleStep.Annealing }, new[] { Green() }, 70, TimeSpan.FromSeconds(1), 50.4, TimeSpan.FromSeconds(1));
                 var runComplete = new ManualResetEvent(false);
                 engine.RunComplete += () => runComplete.Set();
                 engine.Execute(profile);
@@ -48,7 +48,7 @@ namespace SelmeRa.RGQDeviceController.Tests
 
                 Assert.Equal(RunExecutionStatus.Succeeded, profile.ExecutionStatus);
                 Func<int, double> tube = id => profile.ReadingsByTube(cycle, id)["Green"].Single().Fluorescence;
-                Assert.True(tube(1) < tube(5) / 3, "the dye of tube 1 has melted at 60 °C, that of tube 5 has not");
+                Assert.True(tube(1) < tube(5) * 0.7, "the dye of tube 1 melts at 50.4 °C, that of tube 5 does not");
                 Assert.InRange(tube(30), tube(50) * 0.9, tube(50) * 1.1);
                 device.Close();
             }
@@ -93,6 +93,40 @@ namespace SelmeRa.RGQDeviceController.Tests
                     Assert.Equal(expected.Message, ((Exception)error.Arguments[1]).Message);
                 });
                 Assert.NotEmpty(log.Find(LogMessages.MessageKeys.RGQCommunicationHandler_ParsingError_msg));
+                device.Close();
+            }
+        }
+
+        [Fact]
+        public void AnOtvRunFindsTheInstrumentsMeltsAndItsCommitRoundTrips()
+        {
+            var log = new TraceSupport();
+            using (var instrument = new InstrumentStandIn())
+            {
+                var device = Connect(instrument.Start(), log);
+                device.TimeBase.Scale = 100;
+                var engine = new CyclingEngine(device, log);
+                var initDone = new ManualResetEvent(false);
+                var otvDone = new ManualResetEvent(false);
+                var committed = new ManualResetEvent(false);
+                Tuple<double, double>[] points = null;
+                var succeeded = false;
+                engine.InitDone += sender => initDone.Set();
+                engine.OTVRunComplete += (s, e) => { points = e.OTVCalibrations; otvDone.Set(); };
+                engine.OTVCommitted += result => { succeeded = result; committed.Set(); };
+                engine.Initialize();
+                Assert.True(initDone.WaitOne(TimeSpan.FromSeconds(30)));
+                device.AddCalibratedShoot(TestRig.ShootName, 0);
+
+                engine.ExecuteOTVRun(new[] { 50.0, 75.0, 95.0 });
+                Assert.True(otvDone.WaitOne(TimeSpan.FromSeconds(300)));
+                Assert.Equal(new[] { 50.0, 75.0, 95.0 }, points.Select(p => p.Item1));
+                Assert.All(points, p => Assert.InRange(p.Item2, p.Item1, p.Item1 + 3));
+
+                engine.UpdateOTVCalibration(points);
+                Assert.True(committed.WaitOne(TimeSpan.FromSeconds(30)));
+                Assert.True(succeeded);
+                Assert.Equal(points, device.OTVCalibration);
                 device.Close();
             }
         }
