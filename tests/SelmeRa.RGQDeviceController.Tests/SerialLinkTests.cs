@@ -77,7 +77,6 @@ namespace SelmeRa.RGQDeviceController.Tests
             var log = new RecordingLog();
             using (var instrument = new InstrumentStandIn())
             {
-                // Not initialised, so that no status poll is under way when Close stops the port's reading.
                 var device = Connect(instrument.Start(), log);
                 Configure(device);
                 device.StartRotor();

@@ -47,7 +47,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether the device is disconnected; data received meanwhile is ignored.
+		/// Gets or sets a value indicating whether the device is disconnected; errors on the port are then not reported.
 		/// </summary>
 		public bool DeviceDisconnected { get; set; }
 
@@ -150,18 +150,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 				}
 				catch (Exception ex)
 				{
-					if (!this.closing)
+					if (!this.closing && !this.DeviceDisconnected)
 					{
 						this.log.Error(new RalsatraMessage(LogMessages.MessageKeys.RGQCOMPort_Error_ErrorOnSerialPort_msg, this.PortName, ex.Message));
-						Thread.Sleep(ReadTimeoutMilliseconds);
 					}
 
-					continue;
-				}
-
-				if (this.DeviceDisconnected)
-				{
-					this.log.Warn(new RalsatraMessage(LogMessages.MessageKeys.RGQCOMPort_Error_ReadingDataIgnored_msg, this.PortName, count));
+					Thread.Sleep(ReadTimeoutMilliseconds);
 					continue;
 				}
 
