@@ -1,5 +1,6 @@
 namespace SelmeRa.RGQDeviceController.Common.Types
 {
+    [System.Serializable]
     public class AcquisitionNumberInfo
     {
         /// <summary>
