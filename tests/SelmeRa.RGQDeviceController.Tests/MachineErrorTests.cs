@@ -73,13 +73,19 @@ namespace SelmeRa.RGQDeviceController.Tests
         public void AJamOrStallIsAWarningThatTheStatusPollerRecovers(ErrorType type, string recovered)
         {
             // Real time: the status poller sleeps between its polls while this thread's command meets the error.
+            // Should a poll meet it instead, the flag is gone before the next poll recovers: report it again.
             simulator.TimeBase.Scale = 1;
             Thread.Sleep(100);
-            simulator.RaiseCyclerError(type);
-            simulator.GetRunCount();
+            var attempts = 0;
+            do
+            {
+                simulator.RaiseCyclerError(type);
+                simulator.GetRunCount();
+            }
+            while (!SpinWait.SpinUntil(() => simulator.Status == Status.Ready, 8000) && ++attempts < 3);
 
             Assert.True(Reported(warnings, type));
-            Assert.True(SpinWait.SpinUntil(() => simulator.Status == Status.Ready, Timeout));
+            Assert.Equal(Status.Ready, simulator.Status);
             Assert.True(log.Contains(TraceSeverity.Info, recovered));
             lock (errors) Assert.Empty(errors);
         }
