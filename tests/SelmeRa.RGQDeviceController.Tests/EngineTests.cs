@@ -33,8 +33,6 @@ namespace SelmeRa.RGQDeviceController.Tests
         {
             simulator = TestRig.Simulator(log, 100);
             engine = new CyclingEngineClass(simulator, log);
-            var initDone = new ManualResetEvent(false);
-            engine.InitDone += sender => initDone.Set();
             engine.RunStarted += () => Add("RunStarted");
             engine.ProfileStarted += (s, e) => Add("ProfileStarted");
             engine.SubprofileStarted += (s, e) => Add("SubprofileStarted");
@@ -48,8 +46,7 @@ namespace SelmeRa.RGQDeviceController.Tests
             engine.CleanupDone += () => Add("CleanupDone");
             engine.Aborted += () => Add("Aborted");
             engine.RunComplete += () => { Add("RunComplete"); runComplete.Set(); };
-            engine.Initialize();
-            Assert.True(initDone.WaitOne(Timeout));
+            TestRig.Initialize(engine, Timeout);
             engine.RotorType = TestRig.RotorName;
             engine.ReactionVolume = 25;
             simulator.AddCalibratedShoot(TestRig.ShootName, 0);

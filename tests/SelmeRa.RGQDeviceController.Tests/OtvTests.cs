@@ -76,16 +76,13 @@ namespace SelmeRa.RGQDeviceController.Tests
             var simulator = TestRig.Simulator(log, 500);
             simulator.Rotors.Add(TestRig.CreateRotor("36-Well Rotor", 36));
             var engine = new CyclingEngineClass(simulator, log);
-            var initDone = new ManualResetEvent(false);
             var otvDone = new ManualResetEvent(false);
             var committed = new AutoResetEvent(false);
             Tuple<double, double>[] points = null;
             var commits = new System.Collections.Generic.List<bool>();
-            engine.InitDone += sender => initDone.Set();
             engine.OTVRunComplete += (s, e) => { points = e.OTVCalibrations; otvDone.Set(); };
             engine.OTVCommitted += succeeded => { commits.Add(succeeded); committed.Set(); };
-            engine.Initialize();
-            Assert.True(initDone.WaitOne(Timeout));
+            TestRig.Initialize(engine, Timeout);
             simulator.AddCalibratedShoot(TestRig.ShootName, 0);
             engine.RotorType = "36-Well Rotor";
 

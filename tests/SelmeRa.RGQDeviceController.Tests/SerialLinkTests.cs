@@ -30,10 +30,7 @@ namespace SelmeRa.RGQDeviceController.Tests
             {
                 var device = Connect(instrument.Start(), log);
                 var engine = new CyclingEngine(device, log);
-                var initDone = new ManualResetEvent(false);
-                engine.InitDone += sender => initDone.Set();
-                engine.Initialize();
-                Assert.True(initDone.WaitOne(TimeSpan.FromSeconds(30)));
+                TestRig.Initialize(engine, TimeSpan.FromSeconds(30));
                 Assert.Equal(Status.Ready, device.Status);
                 Assert.Equal("621117", device.DeviceInfo.SerialNumber);
                 Assert.Equal(6, device.DeviceInfo.OpticsConfigurationKey);
@@ -105,16 +102,13 @@ namespace SelmeRa.RGQDeviceController.Tests
                 var device = Connect(instrument.Start(), log);
                 device.TimeBase.Scale = 100;
                 var engine = new CyclingEngine(device, log);
-                var initDone = new ManualResetEvent(false);
                 var otvDone = new ManualResetEvent(false);
                 var committed = new ManualResetEvent(false);
                 Tuple<double, double>[] points = null;
                 var succeeded = false;
-                engine.InitDone += sender => initDone.Set();
                 engine.OTVRunComplete += (s, e) => { points = e.OTVCalibrations; otvDone.Set(); };
                 engine.OTVCommitted += result => { succeeded = result; committed.Set(); };
-                engine.Initialize();
-                Assert.True(initDone.WaitOne(TimeSpan.FromSeconds(30)));
+                TestRig.Initialize(engine, TimeSpan.FromSeconds(30));
                 device.AddCalibratedShoot(TestRig.ShootName, 0);
 
                 engine.ExecuteOTVRun(new[] { 50.0, 75.0, 95.0 });

@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using SelmeRa.RGQDeviceController.Common;
 using SelmeRa.RGQDeviceController.Common.Types;
 using SelmeRa.RGQDeviceController.Device;
 using SelmeRa.RGQDeviceController.Device.Mock;
 using SelmeRa.RGQDeviceController.Device.RGQ;
 using SelmeRa.RGQDeviceController.Device.ThermalModel;
+using Xunit;
 
 namespace SelmeRa.RGQDeviceController.Tests
 {
@@ -62,6 +64,17 @@ namespace SelmeRa.RGQDeviceController.Tests
             simulator.SetOpticalConfiguration(Optics());
             simulator.Rotors.Add(CreateRotor());
             return simulator;
+        }
+
+        /// <summary>
+        /// Initialises the engine's device and waits for the engine's <c>InitDone</c>.
+        /// </summary>
+        public static void Initialize(Engine.CyclingEngine.CyclingEngine engine, TimeSpan timeout)
+        {
+            var initDone = new ManualResetEvent(false);
+            engine.InitDone += sender => initDone.Set();
+            engine.Initialize();
+            Assert.True(initDone.WaitOne(timeout));
         }
 
         private static SMatrix<double> Coefficients(double heating, double cooling)
