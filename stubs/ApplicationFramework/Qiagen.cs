@@ -36,16 +36,12 @@ namespace Qiagen.ApplicationFramework.Foundation.Exceptions
     using System;
     using Qiagen.ApplicationFramework.Internationalization;
 
-    [Serializable]
     public class QiagenException : Exception
     {
         public QiagenException(QiagenMessage message)
             : base(message.ToStringUI())
         {
-            QiagenMessage = message;
         }
-
-        public QiagenMessage QiagenMessage { get; private set; }
     }
 }
 

@@ -21,11 +21,6 @@ namespace Ralsatra.ApplicationFramework.Internationalization
         public string Name { get; private set; }
 
         public int Id { get; private set; }
-
-        public override string ToString()
-        {
-            return Name;
-        }
     }
 
     /// <summary>A message: a key and the arguments that fill its placeholders.</summary>
@@ -51,11 +46,6 @@ namespace Ralsatra.ApplicationFramework.Internationalization
             }
 
             return Arguments.Length == 0 ? text : string.Format(CultureInfo.CurrentCulture, text, Arguments);
-        }
-
-        public override string ToString()
-        {
-            return ToStringUI();
         }
     }
 
