@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using SelmeRa.RGQDeviceController.Common.Types;
 using SelmeRa.RGQDeviceController.Device;
 using SelmeRa.RGQDeviceController.Engine;
@@ -49,19 +50,24 @@ namespace SelmeRa.RGQDeviceController.Tests
         }
 
         [Fact]
-        public void AnArbitraryCycleIsRepeatedWithItsAcquisitionAtThePreviousTemperature()
+        public void AnArbitraryCycleIsRepeatedWithItsAutoGainOnceAndItsAcquisitionAtThePreviousTemperature()
         {
+            var green = Green();
             var cycle = ArbitraryCycle.CreateInstance(1);
             cycle.AddHold(95, TimeSpan.FromSeconds(5));
+            cycle.AddAutoGain(ref green, new[] { new[] { 1, 2 } }, 5, 10, -10, 10);
             cycle.AddHold(60, TimeSpan.FromSeconds(10));
-            cycle.AddAcquisition(Green());
+            cycle.AddAcquisition(green);
             var profile = RunStructure.CreateInstance();
 
-            var pcr = profile.AddArbitraryCycle(3, cycle);
+            var adding = Task.Run(() => profile.AddArbitraryCycle(3, cycle));
+            Assert.True(adding.Wait(TimeSpan.FromSeconds(10)), "AddArbitraryCycle did not return");
+            var pcr = adding.Result;
             profile.AddAcquisition(pcr, Green(), 3, 1);
 
             var steps = pcr.Steps.ToList();
-            Assert.Equal(3 * 3 + 1, steps.Count);
+            Assert.Equal(1 + 3 * 3 + 1, steps.Count);
+            Assert.IsType<AutoGain>(steps[1]);
             Assert.Equal(new[] { 1, 2, 1, 2, 1, 2 }, steps.OfType<PCRHoldStep>().Select(h => h.StepNumber));
             var acquisitions = steps.OfType<PCRAcquireStep>().ToList();
             Assert.Equal(new[] { 1, 2, 3, 3 }, acquisitions.Select(a => a.CycleNumber));

@@ -250,7 +250,7 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
                         pcrProfileStep.AddStep(newStep);
                     }
 
-                    if (autoGainStep != null)
+                    if (autoGainStep != null && i == 1)
                     {
                         pcrProfileStep.AddStep(autoGainStep);
                     }
