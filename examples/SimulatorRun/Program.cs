@@ -65,9 +65,14 @@ namespace SelmeRa.RGQDeviceController.Examples
                 }
             }
 
+            var cleanupDone = new ManualResetEvent(false);
+            engine.CleanupDone += () => cleanupDone.Set();
             engine.Cleanup();
-            Thread.Sleep(1000);
+            cleanupDone.WaitOne();
             engine.Dispose();
+
+            // Dispose() stops the engine's threads and disposes the device on a thread of its own: let it finish before the process ends.
+            Thread.Sleep(2000);
         }
 
         /// <summary>
