@@ -135,6 +135,9 @@ namespace SelmeRa.RGQDeviceController.Tests
             Assert.Equal(60, filter.Value, 1);
 
             filter.TimeOffset = 90;
+            var heating = filter.Value;
+            Thread.Sleep(200);
+            Assert.InRange(heating, 58, 88);
             Assert.Equal(75 + (90 - 76.5) * 20 / 20.5, filter.Value, 6);
 
             filter.TimeOffset = 30;

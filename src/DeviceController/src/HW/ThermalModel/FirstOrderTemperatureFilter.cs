@@ -33,7 +33,7 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
         private double m_InternalValue;
 
         /// <summary>
-        /// The smallest temperature step (the sensor resolution) below which heating follows the filter.
+        /// The sensor resolution: heating that comes within it of the target ends at the target.
         /// </summary>
         private const double Epsilon = 0.01;
 
@@ -75,7 +75,7 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
             var coefficient = Convert.ToDouble(decreasing ? m_CoolingCoefficient : m_HeatingCoefficient);
             var diff = (TargetValue - m_InternalValue) * Math.Exp(-elapsedSec / coefficient);
             var result = (TargetValue - diff);
-            if (!decreasing && result > m_InternalValue + Epsilon)
+            if (!decreasing && result > TargetValue - Epsilon)
             {
                 result = TargetValue;
             }
