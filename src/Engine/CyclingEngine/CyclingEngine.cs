@@ -225,7 +225,7 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
             Log.Debug(m);
             _executorLoopTaskQueue.Clear();
 
-            if (_executorThread != null)
+            if (_executorThread != null && _runIsExecuted)
             {
                 _abortRun = true;
             }
@@ -902,18 +902,24 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
             currentState.ChamberSensorTemperature = _device.ChamberSensorTemperature;
             currentState.AmbientTemperature = _device.AmbientTemperature;
 
-            double estimatedReactionTemperature = CalculateFilteredSampleTemperature(_device.EstimatedReactionTemperature);
+            lock (temperatureStates)
+            {
+                double estimatedReactionTemperature = CalculateFilteredSampleTemperature(_device.EstimatedReactionTemperature);
 
-            currentState.ReferenceTemperature = NoDriftFilter(estimatedReactionTemperature);
+                currentState.ReferenceTemperature = NoDriftFilter(estimatedReactionTemperature);
+            }
 
             _runStructure.AddTemperatureLogEntry(currentState);
         }
 
         private void SetTemperatureState()
         {
-            this.previousRamping = this.ramping;
-            this.ramping = true;
-            UpdateStateHistory();
+            lock (temperatureStates)
+            {
+                this.previousRamping = this.ramping;
+                this.ramping = true;
+                UpdateStateHistory();
+            }
         }
 
         private double CalculateFilteredSampleTemperature(double temperature)
@@ -935,13 +941,16 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
                 m = new QiagenMessage(CyclingEngine_Debug_SetTemperature_msg, temperature);
                 Log.Info(m);
 
-                this.previousRamping = this.ramping;
+                lock (temperatureStates)
+                {
+                    this.previousRamping = this.ramping;
                 
-                this.ramping = false;
+                    this.ramping = false;
 
-                this.previousTemperatureSetting = this.temperatureSetting != NoTemperature ? this.temperatureSetting : 0;
-                this.temperatureSetting = temperature;
-                UpdateStateHistory();
+                    this.previousTemperatureSetting = this.temperatureSetting != NoTemperature ? this.temperatureSetting : 0;
+                    this.temperatureSetting = temperature;
+                    UpdateStateHistory();
+                }
             }
             else
             {
