@@ -6,6 +6,7 @@ using SelmeRa.RGQDeviceController.Common.Types;
 using SelmeRa.RGQDeviceController.Device.Mock;
 using SelmeRa.RGQDeviceController.Engine;
 using SelmeRa.RGQDeviceController.Engine.Run;
+using SelmeRa.RGQDeviceController.Resources;
 using Xunit;
 using CyclingEngineClass = SelmeRa.RGQDeviceController.Engine.CyclingEngine.CyclingEngine;
 
@@ -67,11 +68,16 @@ namespace SelmeRa.RGQDeviceController.Tests
         }
 
         [Theory]
-        [InlineData(ErrorType.DetectorMotorJammed, "SelmeRaQ_Info_DetectorMovementOk_msg")]
-        [InlineData(ErrorType.SourceMotorJammed, "SelmeRaQ_Info_SourceMovementOk_msg")]
-        [InlineData(ErrorType.RotorStalledOrStopped, "SelmeRaQ_Info_ClearedRotorStallFlag_msg")]
-        public void AJamOrStallIsAWarningThatTheStatusPollerRecovers(ErrorType type, string recovered)
+        [InlineData(ErrorType.DetectorMotorJammed, "SelmeRaQ_Info_DetectorMovementOk_msg", 2)]
+        [InlineData(ErrorType.SourceMotorJammed, "SelmeRaQ_Info_SourceMovementOk_msg", 2)]
+        [InlineData(ErrorType.RotorStalledOrStopped, "SelmeRaQ_Info_ClearedRotorStallFlag_msg", 1)]
+        public void AJamOrStallIsAWarningThatTheStatusPollerRecovers(ErrorType type, string recovered, int opticsSelections)
         {
+            var green = TestRig.Optics().DefaultChannels[0];
+            green.Gain = 0;
+            simulator.StartRotor();
+            simulator.AcquireData(green, 1);
+
             // Real time: the status poller sleeps between its polls while this thread's command meets the error.
             // Should a poll meet it instead, the flag is gone before the next poll recovers: report it again.
             simulator.TimeBase.Scale = 1;
@@ -88,6 +94,11 @@ namespace SelmeRa.RGQDeviceController.Tests
             Assert.Equal(Status.Ready, simulator.Status);
             Assert.True(log.Contains(TraceSeverity.Info, recovered));
             lock (errors) Assert.Empty(errors);
+
+            // A jam's recovery homes the optics, which the next acquisition selects again.
+            simulator.AcquireData(green, 1);
+            Assert.Equal(opticsSelections, log.Find(LogMessages.MessageKeys.SelmeRaQ_Debug_SelectingSource_msg).Length);
+            Assert.Equal(opticsSelections, log.Find(LogMessages.MessageKeys.SelmeRaQ_Debug_SelectingDetector_msg).Length);
         }
 
         [Fact]

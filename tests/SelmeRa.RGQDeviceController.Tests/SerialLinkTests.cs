@@ -48,6 +48,11 @@ namespace SelmeRa.RGQDeviceController.Tests
                 Assert.True(tube(1) < tube(5) * 0.7, "the dye of tube 1 melts at 50.4 °C, that of tube 5 does not");
                 Assert.InRange(tube(30), tube(50) * 0.9, tube(50) * 1.1);
                 device.Close();
+
+                device.Open();
+                device.Initialize();
+                Assert.Equal(138, device.GetRunCount());
+                device.Close();
             }
         }
 

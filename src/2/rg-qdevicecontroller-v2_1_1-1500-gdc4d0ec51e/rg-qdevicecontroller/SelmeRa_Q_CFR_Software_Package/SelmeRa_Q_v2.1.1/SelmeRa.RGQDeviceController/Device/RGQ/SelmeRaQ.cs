@@ -338,6 +338,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 try
                 {
                     port.Open();
+                    DeviceDisconnected = false;
                     Status = SelmeRa.RGQDeviceController.Common.Status.Connected;
 
                     //new thread for polling for status messages
@@ -1459,7 +1460,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 Logger.Error(msg);
                 ExecuteCommand(new HomeSourcesDetectorsCommand());
                 ExecuteCommand(new MoveDetectorCommand(DetectorRecoveryPosition));
-                ExecuteCommand(new HomeSourcesDetectorsCommand());
+                HomeSourcesAndDetectors();
 
                 if (rgqStatus.IsDetectorJammed())
                 {
@@ -1487,7 +1488,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 Logger.Error(msg);
                 ExecuteCommand(new HomeSourcesDetectorsCommand());
                 ExecuteCommand(new MoveSourceCommand(SourceRecoveryPosition));
-                ExecuteCommand(new HomeSourcesDetectorsCommand());
+                HomeSourcesAndDetectors();
 
                 if (rgqStatus.IsSourceJammed())
                 {
