@@ -148,6 +148,38 @@ namespace SelmeRa.RGQDeviceController.Tests
         }
 
         [Fact]
+        public void AnAbortWithoutARunLeavesTheNextRunAlone()
+        {
+            engine.Abort();
+            var profile = RunStructure.CreateInstance();
+            profile.AddHold(60, TimeSpan.FromSeconds(1));
+
+            Run(profile);
+
+            Assert.Equal(RunExecutionStatus.Succeeded, profile.ExecutionStatus);
+            Assert.DoesNotContain("Aborted", events);
+        }
+
+        [Fact]
+        public void EveryProducerBlockedOnAFullQueueDeliversItsItem()
+        {
+            var queue = new ThreadSafeQueue<int>(1);
+            queue.Enqueue(0);
+            var producers = new[] { 1, 2 }.Select(item => new Thread(() => queue.Enqueue(item))).ToList();
+            producers.ForEach(producer => producer.Start());
+            Assert.True(SpinWait.SpinUntil(() => producers.All(producer => producer.ThreadState == ThreadState.WaitSleepJoin), 5000));
+            var fetched = new List<int>();
+            var consumer = new Thread(() => { for (var i = 0; i < 3; i++) fetched.Add(queue.Fetch()); });
+
+            consumer.Start();
+
+            var delivered = consumer.Join(5000);
+            queue.Dispose();
+            Assert.True(delivered);
+            Assert.Equal(new[] { 0, 1, 2 }, fetched.OrderBy(item => item));
+        }
+
+        [Fact]
         public void AMachineErrorDuringARunFailsItAndAWarningIsLogged()
         {
             IRunStep failedStep = null;

@@ -43,7 +43,7 @@ namespace SelmeRa.RGQDeviceController.Common.Types {
             lock (queue_.SyncRoot) {
                 queue_.Clear();
                 if (isEnqueueBlocked_) {
-                    System.Threading.Monitor.Pulse(queue_.SyncRoot);
+                    System.Threading.Monitor.PulseAll(queue_.SyncRoot);
                 }
             }
         }
@@ -64,7 +64,7 @@ namespace SelmeRa.RGQDeviceController.Common.Types {
                 isDequeueBlocked_ = false;
                 result = queue_.Dequeue();
                 if (isEnqueueBlocked_) {
-                    System.Threading.Monitor.Pulse(queue_.SyncRoot);
+                    System.Threading.Monitor.PulseAll(queue_.SyncRoot);
                 }
             }
             if (isDisposed_) {
@@ -89,7 +89,7 @@ namespace SelmeRa.RGQDeviceController.Common.Types {
                 isEnqueueBlocked_ = false;
                 queue_.Enqueue(item);
                 if (isDequeueBlocked_) {
-                    System.Threading.Monitor.Pulse(queue_.SyncRoot);
+                    System.Threading.Monitor.PulseAll(queue_.SyncRoot);
                 }
             }
         }
