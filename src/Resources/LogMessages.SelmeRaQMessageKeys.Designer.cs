@@ -17,7 +17,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Debug_TurnOffDetector_msg {
                 get {
-                    return JPHOFEKAHFGILHMBOKFHPIPDHDNKHAFKPMAE;
+                    return _SelmeRaQ_Debug_TurnOffDetector_msg;
                 }
             }
             
@@ -26,7 +26,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Debug_WaitingForErrorRecovery_msg {
                 get {
-                    return LLCFPOCALJDDBFLEBJMKKMNNHGAJBMBKDPHB;
+                    return _SelmeRaQ_Debug_WaitingForErrorRecovery_msg;
                 }
             }
             
@@ -35,7 +35,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Debug_WaitingForErrorRecoveryDone_msg {
                 get {
-                    return ACCFMNHEEDILOJPIAILFIPMNDGDAGGFNIBLM;
+                    return _SelmeRaQ_Debug_WaitingForErrorRecoveryDone_msg;
                 }
             }
             
@@ -44,7 +44,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Error_DetectorJammed_msg {
                 get {
-                    return LPMCNHFNCPHPODJIIDCLIOGHKLPNFMEMFHJC;
+                    return _SelmeRaQ_Error_DetectorJammed_msg;
                 }
             }
             
@@ -53,7 +53,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Error_ExcecutionFailed_msg {
                 get {
-                    return FJKMFJPAPABOLKIHHCJDCOEEKKCBDJBCHAOL;
+                    return _SelmeRaQ_Error_ExcecutionFailed_msg;
                 }
             }
             
@@ -62,7 +62,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Error_PointOutsideRange_msg {
                 get {
-                    return DFGJAJLJCIIDGMGIHIDEOKPKGFDPKMFFNIAP;
+                    return _SelmeRaQ_Error_PointOutsideRange_msg;
                 }
             }
             
@@ -71,7 +71,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Error_RotorStalled_msg {
                 get {
-                    return HINECMCFADCLGCLNIMEMPFKLMOHPAHDMFIJO;
+                    return _SelmeRaQ_Error_RotorStalled_msg;
                 }
             }
             
@@ -80,7 +80,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Error_SourceJammed_msg {
                 get {
-                    return FHCFMLKGDFIPFMIBKEBFIIBOAEKOKNELDDDI;
+                    return _SelmeRaQ_Error_SourceJammed_msg;
                 }
             }
             
@@ -89,7 +89,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Error_TooLongToReachTemeperature_msg {
                 get {
-                    return PGAOECENFPFKPOAPEEHEJJHINDMHKBNGNBAM;
+                    return _SelmeRaQ_Error_TooLongToReachTemeperature_msg;
                 }
             }
             
@@ -98,7 +98,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Error_WaitingForErrorRecoveryTimedOut_msg {
                 get {
-                    return PPJMGOOGJJMCONKJCKJBJNAHIKEKGNJKBNNP;
+                    return _SelmeRaQ_Error_WaitingForErrorRecoveryTimedOut_msg;
                 }
             }
             
@@ -107,7 +107,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_FatalError_DetectorMovement_msg {
                 get {
-                    return FHNGBHJKBBBFINDAPCKOPKFBFMIJHCJEPFJB;
+                    return _SelmeRaQ_FatalError_DetectorMovement_msg;
                 }
             }
             
@@ -116,7 +116,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_FatalError_FailedToClearRotorStallFlag_msg {
                 get {
-                    return IEJHLEMGJNPDDIDEFDGNKDDEEPJPAFCADBEL;
+                    return _SelmeRaQ_FatalError_FailedToClearRotorStallFlag_msg;
                 }
             }
             
@@ -125,7 +125,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_FatalError_IOException_msg {
                 get {
-                    return PABOCJAAJCGPLFCJCENHCAGAKDBPOLJHOCBG;
+                    return _SelmeRaQ_FatalError_IOException_msg;
                 }
             }
             
@@ -134,7 +134,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_FatalError_SourceMovement_msg {
                 get {
-                    return PNMDGMFGMBLJCPEECOLDFDGDDIFAINNICIMJ;
+                    return _SelmeRaQ_FatalError_SourceMovement_msg;
                 }
             }
             
@@ -143,7 +143,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_FatalError_UnhandledException_msg {
                 get {
-                    return KPJCBKLAIBAOMLBABAAKOIFDKMBPBFIIFNOC;
+                    return _SelmeRaQ_FatalError_UnhandledException_msg;
                 }
             }
             
@@ -152,7 +152,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Info_ClearedRotorStallFlag_msg {
                 get {
-                    return DBNJNFBNGGAMMFGHOPBHKFFHIHOPAFMFCAMI;
+                    return _SelmeRaQ_Info_ClearedRotorStallFlag_msg;
                 }
             }
             
@@ -161,7 +161,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Info_CreatingNewInstance_msg {
                 get {
-                    return EPFANKACKGKGBBNDDLAMKDPBNEDHCMIBLHIM;
+                    return _SelmeRaQ_Info_CreatingNewInstance_msg;
                 }
             }
             
@@ -170,7 +170,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Info_DetectorMovementOk_msg {
                 get {
-                    return DKMBGFGJFNNAINELGOOJNKDKEJONOPMOAILB;
+                    return _SelmeRaQ_Info_DetectorMovementOk_msg;
                 }
             }
             
@@ -179,7 +179,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Info_Disposed_msg {
                 get {
-                    return LBHEOFMNMELMFEDCGGFNIPNKEMIEEKCKJMCO;
+                    return _SelmeRaQ_Info_Disposed_msg;
                 }
             }
             
@@ -188,7 +188,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Info_DisposingInstance_msg {
                 get {
-                    return OFMPMCJMMEMFJGIDKGCNDOKJNOLENLNNGPCC;
+                    return _SelmeRaQ_Info_DisposingInstance_msg;
                 }
             }
             
@@ -197,7 +197,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Info_DoingTemperatureControl_msg {
                 get {
-                    return FEBGDJAMCMOLEBLBJPABCAOOEMHHEOKDCBGN;
+                    return _SelmeRaQ_Info_DoingTemperatureControl_msg;
                 }
             }
             
@@ -206,7 +206,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Info_NewInstanceOfTransportLayer_msg {
                 get {
-                    return GBEBCABNJFPOCNKBMIJHOEDBFNDABGPKNAFE;
+                    return _SelmeRaQ_Info_NewInstanceOfTransportLayer_msg;
                 }
             }
             
@@ -215,7 +215,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Info_NewInstanceOfTransportLayerCreated_msg {
                 get {
-                    return LDPNKIACIPPDMEBADGKLCCBPMIPMMFOGHGFP;
+                    return _SelmeRaQ_Info_NewInstanceOfTransportLayerCreated_msg;
                 }
             }
             
@@ -224,7 +224,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Info_RawData_msg {
                 get {
-                    return AEFNDPLEKKGMEOFFLKOIGCJPPBPODJKICGEA;
+                    return _SelmeRaQ_Info_RawData_msg;
                 }
             }
             
@@ -233,7 +233,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Info_RotorSpinning_msg {
                 get {
-                    return INKIKOGJEPOPEPFGFGHNMPEAKKMKEPHKNCCL;
+                    return _SelmeRaQ_Info_RotorSpinning_msg;
                 }
             }
             
@@ -242,7 +242,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Info_SourceMovementOk_msg {
                 get {
-                    return OPEBKJICNBKEEJOPONOIFHAKKLCIJFBOJGEE;
+                    return _SelmeRaQ_Info_SourceMovementOk_msg;
                 }
             }
             
@@ -251,7 +251,7 @@ namespace SelmeRa.RGQDeviceController.Resources {
             /// </summary>
             public static MessageKey SelmeRaQ_Warning_CommandExecutionFailure_msg {
                 get {
-                    return BAPIMPIFPFKPAIOADINGDDJDMLIOGMEAEDPA;
+                    return _SelmeRaQ_Warning_CommandExecutionFailure_msg;
                 }
             }
         }
