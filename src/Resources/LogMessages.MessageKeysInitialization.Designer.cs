@@ -1,6 +1,6 @@
 namespace SelmeRa.RGQDeviceController.Resources {
     public partial class LogMessages {
-        // Nachrichtenschl?ssel.
+        // Nachrichtenschlüssel.
         public partial class MessageKeys {
             private static Ralsatra.ApplicationFramework.Internationalization.MessageKey _CyclingEngine_Debug_ProfileExecution_msg;
             private static Ralsatra.ApplicationFramework.Internationalization.MessageKey _CyclingEngine_Debug_ProfileStepExecutionFinished_msg;
