@@ -1273,8 +1273,8 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             {
                 if (rgqStatus.HasPrimaryStatusChanged(word))
                 {
-                    var missing = rgqStatus.FatalErrorChanged(word) && !rgqStatus.FatalError;
-                    var removed = rgqStatus.FatalErrorChanged(word) && rgqStatus.FatalError;
+                    var errorRaised = rgqStatus.FatalErrorChanged(word) && !rgqStatus.FatalError;
+                    var errorCleared = rgqStatus.FatalErrorChanged(word) && rgqStatus.FatalError;
                     machineStatus.SetStatus(word);
                     var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_ChangingMachineStatus_msg, rgqStatus.ToString(), machineStatus.ToString());
                     Logger.Debug(msg);
@@ -1286,9 +1286,9 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                         Status = SelmeRa.RGQDeviceController.Common.Status.Holding;
                     }
 
-                    if (missing)
+                    if (errorRaised)
                         HandleMachineError(machineStatus);
-                    if (removed)
+                    if (errorCleared)
                         AsyncFireMachineWarning(ErrorType.NoError);
                     Monitor.PulseAll(statusLock);
                 }
