@@ -5,7 +5,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const byte CommandId = 58;
 
 		public IncrementRunCounterCommand()
-			: base(58)
+			: base(CommandId)
 		{
 			ParameterValue = 233;
 		}

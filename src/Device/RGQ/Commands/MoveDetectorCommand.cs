@@ -9,12 +9,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const int PositionOffset = 10;
 
 		public MoveDetectorCommand()
-			: base(2)
+			: base(CommandId)
 		{
 		}
 
 		public MoveDetectorCommand(int position)
-			: base(2)
+			: base(CommandId)
 		{
 			Value = position;
 		}

@@ -10,7 +10,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private Dictionary<int, int> m_converter;
 
 		public MoveSourceCommand()
-			: base(1)
+			: base(CommandId)
 		{
 			m_converter = new Dictionary<int, int>(6);
 			m_converter.Add(1, 5);

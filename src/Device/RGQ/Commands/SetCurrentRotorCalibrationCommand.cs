@@ -5,7 +5,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const byte CommandId = 20;
 
 		public SetCurrentRotorCalibrationCommand()
-			: base(20)
+			: base(CommandId)
 		{
 			SetByteValue(1, 77);
 		}

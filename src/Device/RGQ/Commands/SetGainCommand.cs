@@ -9,12 +9,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const int GainOffset = 100;
 
 		public SetGainCommand()
-			: base(3)
+			: base(CommandId)
 		{
 		}
 
 		public SetGainCommand(int gain)
-			: base(3)
+			: base(CommandId)
 		{
 			Value = gain;
 		}

@@ -5,7 +5,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const byte CommandId = 88;
 
 		public SetRotorRadiusAdjustmentCommand()
-			: base(88)
+			: base(CommandId)
 		{
 		}
 

@@ -7,12 +7,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const byte CommandId = 4;
 
 		public SetRotorSizeCommand()
-			: base(4)
+			: base(CommandId)
 		{
 		}
 
 		public SetRotorSizeCommand(int size)
-			: base(4)
+			: base(CommandId)
 		{
 			Value = size;
 		}

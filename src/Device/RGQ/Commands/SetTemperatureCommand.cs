@@ -5,12 +5,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const byte CommandId = 34;
 
 		public SetTemperatureCommand()
-			: base(34)
+			: base(CommandId)
 		{
 		}
 
 		public SetTemperatureCommand(ushort temp)
-			: base(34)
+			: base(CommandId)
 		{
 			Value = temp;
 		}

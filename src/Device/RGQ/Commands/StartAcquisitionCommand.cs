@@ -7,12 +7,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const byte CommandId = 17;
 
 		public StartAcquisitionCommand()
-			: base(17)
+			: base(CommandId)
 		{
 		}
 
 		public StartAcquisitionCommand(int numberOfRevolutions)
-			: base(17)
+			: base(CommandId)
 		{
 			Value = numberOfRevolutions;
 		}

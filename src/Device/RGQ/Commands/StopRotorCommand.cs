@@ -5,7 +5,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const byte CommandId = 5;
 
 		public StopRotorCommand()
-			: base(5)
+			: base(CommandId)
 		{
 			ParameterValue = 0;
 		}

@@ -5,7 +5,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const byte CommandId = 1;
 
 		public TurnOffSourceCommand()
-			: base(1)
+			: base(CommandId)
 		{
 			ParameterValue = 9;
 		}

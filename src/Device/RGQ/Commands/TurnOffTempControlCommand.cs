@@ -5,7 +5,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const byte CommandId = 35;
 
 		public TurnOffTempControlCommand()
-			: base(35)
+			: base(CommandId)
 		{
 			ParameterValue = 252;
 		}

@@ -9,12 +9,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		private const ushort StartingPosition = 17;
 
 		public TurnOnSourceCommand()
-			: base(1)
+			: base(CommandId)
 		{
 		}
 
 		public TurnOnSourceCommand(int position)
-			: base(1)
+			: base(CommandId)
 		{
 			Value = position;
 		}
