@@ -23,11 +23,11 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 		{
 			get
 			{
-				return ParameterValue - 17 + 1;
+				return ParameterValue - StartingPosition + 1;
 			}
 			set
 			{
-				ParameterValue = Convert.ToUInt16(17 + value - 1);
+				ParameterValue = Convert.ToUInt16(StartingPosition + value - 1);
 			}
 		}
 	}
