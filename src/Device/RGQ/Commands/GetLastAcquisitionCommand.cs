@@ -121,7 +121,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 
         private bool RetrieveFixedFrame(byte[] buffer, ref int offset, ref int length)
         {
-            if (length-offset == 5 && buffer[offset] == 0x35 && buffer[4 + offset] == 0x53)
+            if (length-offset == 5 && buffer[offset] == RGQCommand.ANSWER && buffer[4 + offset] == RGQCommand.STOP)
             {
                 return true;
             }
