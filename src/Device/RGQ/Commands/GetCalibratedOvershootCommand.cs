@@ -24,7 +24,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 
         private int SignExtend(byte val)
         {
-            if (Convert.ToInt32(val & 0x80) != 0)
+            if ((val & 0x80) != 0)
             {
                 return -(val & ~0x80);
             }

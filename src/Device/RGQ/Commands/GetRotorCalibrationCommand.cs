@@ -8,7 +8,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
 
         public GetRotorCalibrationCommand() : base(CommandId)
         {
-            SetByteValue(1, (byte)79);
+            SetByteValue(1, 79);
         }
 
         public byte ClipPresent
