@@ -1965,7 +1965,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
             var cmd2 = new GetStatus2Command();
             ExecuteCommand(cmd2);
-            SetStatusWord2(cmd2.MeasuringRotorTemp);
+            SetStatusWord2(cmd2.StatusWord2);
         }
 
         private void ReadTemperatures()

@@ -12,7 +12,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
             SetByteValue(1, 0xE8);
         }
 
-        public ushort MeasuringRotorTemp
+        public ushort StatusWord2
         {
             get { return GetWordValue(0); }
         }
