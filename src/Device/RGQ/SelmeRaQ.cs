@@ -804,10 +804,10 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
                 var calibrationCmd = new GetRotorCalibrationCommand();
                 ExecuteCommand(calibrationCmd);
-                var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_SetRotorCalibration_msg, calibrationCmd.ClipPresent + rotor.CalibrationAdjustment);
-                rotorCalibrationPosition = calibrationCmd.ClipPresent + rotor.CalibrationAdjustment;
+                var msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_SetRotorCalibration_msg, calibrationCmd.ClipPosition + rotor.CalibrationAdjustment);
+                rotorCalibrationPosition = calibrationCmd.ClipPosition + rotor.CalibrationAdjustment;
                 Logger.Info(msg);
-                ExecuteCommand(new SetCurrentRotorCalibrationCommand(Convert.ToByte(calibrationCmd.ClipPresent + rotor.CalibrationAdjustment)));
+                ExecuteCommand(new SetCurrentRotorCalibrationCommand(Convert.ToByte(calibrationCmd.ClipPosition + rotor.CalibrationAdjustment)));
                 msg = new RalsatraMessage(MessageKeys.SelmeRaQ_Debug_SetRotorAdjustment_msg, rotor.RadiusAdjustment);
                 Logger.Info(msg);
                 ExecuteCommand(new SetRotorRadiusAdjustmentCommand(Convert.ToUInt16(rotor.RadiusAdjustment)));

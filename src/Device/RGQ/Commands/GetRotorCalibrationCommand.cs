@@ -11,7 +11,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ.Commands
             SetByteValue(1, 79);
         }
 
-        public byte ClipPresent
+        public byte ClipPosition
         {
             get { return GetByteValue(0); }
         }
