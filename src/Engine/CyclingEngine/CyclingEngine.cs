@@ -693,20 +693,20 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
 
             if (_device.Status == Status.Offline)
             {
-                var re = _device as ISerialDevice;
-                if (re != null)
+                var serialDevice = _device as ISerialDevice;
+                if (serialDevice != null)
                 {
-                    m = new QiagenMessage(CyclingEngine_Info_InitializingReconnect_msg, re.PortName);
+                    m = new QiagenMessage(CyclingEngine_Info_InitializingReconnect_msg, serialDevice.PortName);
                     Log.Info(m);
                     try
                     {
-                        re.Open();
+                        serialDevice.Open();
 
                         _device.Initialize();
                     }
                     catch (Exception ex)
                     {
-                        m = new QiagenMessage(CyclingEngine_Info_InitializingError_msg, re.PortName, ex.Message);
+                        m = new QiagenMessage(CyclingEngine_Info_InitializingError_msg, serialDevice.PortName, ex.Message);
                         Log.Info(m);
                         AsyncFireInitDone(this);
                     }
