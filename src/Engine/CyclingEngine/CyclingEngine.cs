@@ -784,7 +784,7 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
                         break;
                     }
 
-                    if (step.Container != null && step.Container.Started == false && (object)step.Container != _runStructure)
+                    if (step.Container != null && step.Container.Started == false && step.Container != _runStructure)
                     {
                         previousSubprofile = currentSubprofile;
                         currentSubprofile = step.Container;
