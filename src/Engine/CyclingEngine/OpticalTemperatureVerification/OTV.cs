@@ -145,19 +145,19 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine.OpticalTemperatureVer
             setPointTargets = SortAscending(setPointTargets);
 
             //Create an interpolator
-            Interpolator i = new Interpolator(true);
-            i.AddPoint(0, 0);
-            i.AddPoint(setPointTarget, setPointTarget);
+            Interpolator interpolator = new Interpolator(true);
+            interpolator.AddPoint(0, 0);
+            interpolator.AddPoint(setPointTarget, setPointTarget);
 
 
             for (int n = 0; n < nominals.Length; ++n)
             {
-                i.AddPoint(nominals[n], setPointTargets[n]);
+                interpolator.AddPoint(nominals[n], setPointTargets[n]);
             }
 
             foreach (double temp in OtvCalibrationPoints)
             {
-                Tuple<double, double> point = new Tuple<double, double>(temp, Math.Round( i.LookupY(temp), 1, MidpointRounding.AwayFromZero));
+                Tuple<double, double> point = new Tuple<double, double>(temp, Math.Round( interpolator.LookupY(temp), 1, MidpointRounding.AwayFromZero));
                 interpolationPoints.Add(point);
             }
 
