@@ -383,9 +383,9 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine.OpticalTemperatureVer
         private IList<double> GetValues(IList<MeltDataPoint> data)
         {
             List<double> values = new List<double>(data.Count);
-            foreach (MeltDataPoint temp in data)
+            foreach (MeltDataPoint dataPoint in data)
             {
-                values.Add(temp.Value);
+                values.Add(dataPoint.Value);
             }
             return values;
         }
