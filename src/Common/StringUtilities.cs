@@ -30,11 +30,11 @@ namespace SelmeRa.RGQDeviceController.Common
          {
             if (values[i] is byte)
             {
-               buffer.AppendFormat("{0:X2} ", (object)values[i]);
+               buffer.AppendFormat("{0:X2} ", values[i]);
             }
             else
             {
-               buffer.AppendFormat("{0:F3} ", (object)values[i]);
+               buffer.AppendFormat("{0:F3} ", values[i]);
             }
          }
 
