@@ -574,12 +574,12 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
                 acquisitionNumbers.Add(aNumberInfo);
             }
 
-            bool tempIncreasing = (startTemp > finishTemp);
+            bool tempDecreasing = (startTemp > finishTemp);
             tempStep = Math.Abs(tempStep);
             int numPremeltHolds = (int)Math.Floor((premeltTime.TotalSeconds /
                                                   (holdTime.TotalSeconds + AcquireStep.EstimatedAcquisitionTime.TotalSeconds * channelList.Count)));
             double temp;
-            if (tempIncreasing)
+            if (tempDecreasing)
             {
                 temp = startTemp + numPremeltHolds * tempStep;
             }
@@ -610,7 +610,7 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
                 {
                     meltStep.AddStep(new NullAcquireStep(meltStep, channel));
                 }
-                if (tempIncreasing)
+                if (tempDecreasing)
                 {
                     temp -= tempStep;
                 }
@@ -621,7 +621,7 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
             }
 
             double currenttemp = startTemp;
-            while ((!tempIncreasing && currenttemp < finishTemp) || (tempIncreasing && currenttemp > finishTemp))
+            while ((!tempDecreasing && currenttemp < finishTemp) || (tempDecreasing && currenttemp > finishTemp))
             {
                 step = new HoldStep(meltStep, currenttemp, holdTime);
                 step.EstimatedTime = holdTime + GetEstimatedRampTime(GetPreviousTemperature(), currenttemp);
@@ -634,7 +634,7 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
 
                     meltStep.AddStep(mAcquire);
                 }
-                if (!tempIncreasing)
+                if (!tempDecreasing)
                 {
                     currenttemp += tempStep;
                 }
@@ -643,7 +643,7 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
                     currenttemp -= tempStep;
                 }
             }
-            if (!tempIncreasing)
+            if (!tempDecreasing)
             {
                 currenttemp -= tempStep;
             }
@@ -652,8 +652,8 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
                 currenttemp += tempStep;
             }
 
-            if ((!tempIncreasing && finishTemp - currenttemp > MaximumTemperatureDelta) ||
-                (tempIncreasing && finishTemp - currenttemp < MaximumTemperatureDelta))
+            if ((!tempDecreasing && finishTemp - currenttemp > MaximumTemperatureDelta) ||
+                (tempDecreasing && finishTemp - currenttemp < MaximumTemperatureDelta))
             {
                 step = new HoldStep(meltStep, finishTemp, holdTime);
                 step.EstimatedTime = holdTime + GetEstimatedRampTime(GetPreviousTemperature(), finishTemp);
