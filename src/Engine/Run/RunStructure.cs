@@ -711,20 +711,20 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
             int idx = -1;
             AcquisitionNumberInfo info = new AcquisitionNumberInfo();
 
-            foreach (AcquisitionNumberInfo info2 in subList)
+            foreach (AcquisitionNumberInfo candidate in subList)
             {
                 for (double offset = 0.1; offset < 2; offset += 0.1)
                 {
-                    if (info2.StartTemperature - offset == previousTemperature)
+                    if (candidate.StartTemperature - offset == previousTemperature)
                     {
-                        foreach (AcquisitionNumberInfo info3 in acquisitionNumbers)
+                        foreach (AcquisitionNumberInfo storedInfo in acquisitionNumbers)
                         {
                             idx++;
 
-                            if (info3.ChannelName == info2.ChannelName && info3.StartTemperature == info2.StartTemperature)
+                            if (storedInfo.ChannelName == candidate.ChannelName && storedInfo.StartTemperature == candidate.StartTemperature)
                             {
-                                info = info3;
-                                info.StartTemperature = info3.StartTemperature - offset;
+                                info = storedInfo;
+                                info.StartTemperature = storedInfo.StartTemperature - offset;
                                 break;
                             }
                         }
@@ -732,7 +732,7 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
                         acquisitionNumbers.RemoveAt(idx);
                         acquisitionNumbers.Add(info);
 
-                        return info2;
+                        return candidate;
                     }
 
                 }
