@@ -93,9 +93,7 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
 
         public IDictionary<string, Reading[]> ReadingsByTube(IRunSubStructure subProfile, int tubeId)
         {
-            IDictionary<string, Reading[]> readings = subProfile.GetReadingsByTube(tubeId);
-
-            return readings;
+            return subProfile.GetReadingsByTube(tubeId);
         }
 
         public RunExecutionStatus ExecutionStatus
