@@ -96,9 +96,7 @@ namespace SelmeRa.RGQDeviceController.Common
       {
          double sigma = Statistics.StandardDeviation(values);
          double mean = Statistics.Mean(values);
-         double cv = (sigma / mean) * 100;
-
-         return cv;
+         return (sigma / mean) * 100;
       }
 
       /// <summary>
