@@ -109,15 +109,15 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
 
 			// We restructure the reads as [tubeId], [channelName]", readings to facilitate the export
 			var celsiusReadingsArrays = new Dictionary<int, IDictionary<string, Reading[]>>();
-			foreach (var tubeId in celsiusReadings)
+			foreach (var tubeReadings in celsiusReadings)
 			{
 				var celsiusReadingsArray = new Dictionary<string, Reading[]>();
-				foreach (var channelName in tubeId.Value)
+				foreach (var channelReadings in tubeReadings.Value)
 				{
-					celsiusReadingsArray.Add(channelName.Key, channelName.Value.ToArray());
+					celsiusReadingsArray.Add(channelReadings.Key, channelReadings.Value.ToArray());
 				}
 
-				celsiusReadingsArrays.Add(tubeId.Key, celsiusReadingsArray);
+				celsiusReadingsArrays.Add(tubeReadings.Key, celsiusReadingsArray);
 			}
 
 			return celsiusReadingsArrays;
