@@ -102,8 +102,7 @@ namespace SelmeRa.RGQDeviceController.Device.Mock
         /// </param>
         public void LoadConfiguration(string filePathName)
         {
-            FileStream stream1 = new FileStream(filePathName, FileMode.Open);
-            this.configuration = Parse(stream1);
+            this.configuration = Parse(new FileStream(filePathName, FileMode.Open));
         }
 
         /// <summary>
@@ -129,17 +128,17 @@ namespace SelmeRa.RGQDeviceController.Device.Mock
 
             set
             {
-                string productCode = value.Substring(0, 2);
-                ushort part1 = Convert.ToUInt16(productCode, CultureInfo.InvariantCulture);
+                string digits = value.Substring(0, 2);
+                ushort dateCode = Convert.ToUInt16(digits, CultureInfo.InvariantCulture);
 
-                productCode = value.Substring(2, 2);
-                part1 += Convert.ToUInt16(Convert.ToUInt16(productCode, CultureInfo.InvariantCulture) * 12, CultureInfo.InvariantCulture);
+                digits = value.Substring(2, 2);
+                dateCode += Convert.ToUInt16(Convert.ToUInt16(digits, CultureInfo.InvariantCulture) * 12, CultureInfo.InvariantCulture);
 
-                productCode = value.Substring(4);
-                ushort part2 = Convert.ToUInt16(productCode, CultureInfo.InvariantCulture);
+                digits = value.Substring(4);
+                ushort unit = Convert.ToUInt16(digits, CultureInfo.InvariantCulture);
 
-                this.configuration["SERIAL_NUMBER"] = new Word(part1);
-                this.configuration["UNIT_NUMBER"] = new Word(part2);
+                this.configuration["SERIAL_NUMBER"] = new Word(dateCode);
+                this.configuration["UNIT_NUMBER"] = new Word(unit);
             }
         }
 
@@ -384,33 +383,33 @@ namespace SelmeRa.RGQDeviceController.Device.Mock
         /// <returns>The list of words from configuration file</returns>
         private static Dictionary<string, Word> Parse(Stream stream)
         {
-            Dictionary<string, Word> returnStruct = new Dictionary<string, Word>();
+            Dictionary<string, Word> words = new Dictionary<string, Word>();
 
             using (XmlTextReader reader = new XmlTextReader(stream) { DtdProcessing = DtdProcessing.Prohibit })
             {
                 XElement xml = XElement.Load(reader);
 
-                returnStruct.Add(
+                words.Add(
                     "MX_FIRM_VER",
                     new Word(
                         ushort.Parse(xml.Element(XName.Get("MX_FIRM_VER")).Value, CultureInfo.InvariantCulture)));
                 
-                returnStruct.Add(
+                words.Add(
                     "SERIAL_NUMBER",
                     new Word(
                         ushort.Parse(xml.Element(XName.Get("SERIAL_NUMBER")).Value, CultureInfo.InvariantCulture)));
                 
-                returnStruct.Add(
+                words.Add(
                     "UNIT_NUMBER",
                     new Word(
                         ushort.Parse(xml.Element(XName.Get("UNIT_NUMBER")).Value, CultureInfo.InvariantCulture)));
 
-                returnStruct.Add(
+                words.Add(
                     "DESTINATION_TYPE",
                     new Word(
                         ushort.Parse(xml.Element(XName.Get("DESTINATION_TYPE")).Value, CultureInfo.InvariantCulture)));
 
-                returnStruct.Add(
+                words.Add(
                     "OPTICS_KEY",
                     new Word(
                         ushort.Parse(xml.Element(XName.Get("OPTICS_KEY")).Value, CultureInfo.InvariantCulture)));
@@ -418,7 +417,7 @@ namespace SelmeRa.RGQDeviceController.Device.Mock
                 /////////////////thermal probe values////////////////
                 foreach (XElement el in xml.Element(XName.Get("TPR_CALIBRATION")).Elements())
                 {
-                    returnStruct.Add(
+                    words.Add(
                         el.Name.ToString(),
                         new Word(
                             ushort.Parse(el.Value, CultureInfo.InvariantCulture)));
@@ -426,14 +425,14 @@ namespace SelmeRa.RGQDeviceController.Device.Mock
 
                 foreach (XElement el in xml.Element(XName.Get("TPR_LID_CALIBRATION")).Elements())
                 {
-                    returnStruct.Add(
+                    words.Add(
                         el.Name.ToString(),
                         new Word(
                             ushort.Parse(el.Value, CultureInfo.InvariantCulture)));
                 }
             }
 
-            return returnStruct;
+            return words;
         }
 
         /////////////////////////////Temperature ramper///////////////////////////////
