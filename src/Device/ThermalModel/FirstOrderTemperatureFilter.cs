@@ -72,7 +72,7 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
             var now = DateTime.Now;
             var decreasing = (m_AllowForcedCooling && m_ForcedCooled) || TargetValue < m_InternalValue;
             var elapsedSec = m_TimeMachine.TimeElapsed(m_LastUpdate).TotalSeconds;
-            var coefficient = Convert.ToDouble(decreasing ? m_CoolingCoefficient : m_HeatingCoefficient);
+            var coefficient = decreasing ? m_CoolingCoefficient : m_HeatingCoefficient;
             var diff = (TargetValue - m_InternalValue) * Math.Exp(-elapsedSec / coefficient);
             var result = (TargetValue - diff);
             if (!decreasing && result > TargetValue - Epsilon)

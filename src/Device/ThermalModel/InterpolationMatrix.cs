@@ -31,12 +31,12 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
             }
             if (Elements.Count == 1)
             {
-                return Convert.ToDouble(Elements[0].Value);
+                return Elements[0].Value;
             }
             Interpolator interpolator = new Interpolator(false);
             foreach (SMatrixElement<double> elem in this.Elements)
             {
-                interpolator.AddPoint(Convert.ToDouble(elem.Attributes[attributeName], CultureInfo.InvariantCulture), Convert.ToDouble(elem.Value, CultureInfo.InvariantCulture));
+                interpolator.AddPoint(Convert.ToDouble(elem.Attributes[attributeName], CultureInfo.InvariantCulture), elem.Value);
             }
             return interpolator.LookupY(actualAttributeValue);
         }

@@ -131,7 +131,7 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
             SMatrixAttributeDictionary findAttribute = new SMatrixAttributeDictionary("Type", thermalType);
             foreach (SMatrixElement<double> element in matrix.GetMatching(findAttribute))
             {
-                interpolator.AddPoint(Convert.ToDouble(element.Attributes["Volume"], CultureInfo.InvariantCulture), Convert.ToDouble(element.Value, CultureInfo.InvariantCulture));
+                interpolator.AddPoint(Convert.ToDouble(element.Attributes["Volume"], CultureInfo.InvariantCulture), element.Value);
             }
 
             return interpolator.LookupY(volume);
