@@ -154,7 +154,7 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
 
                 T value = matchingRecords.Value(attrVal);
 
-                if ((object)value != null)
+                if (value != null)
                 {
                     result.Add(new SMatrixElement<T>(attributes, value));
                 }
