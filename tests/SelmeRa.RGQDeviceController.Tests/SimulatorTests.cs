@@ -131,16 +131,16 @@ namespace SelmeRa.RGQDeviceController.Tests
             var time = new TimeSource { Scale = 1000 };
             var filter = new ReactionTemperatureFilter(otvPoints, 8, 12, 4, 6) { TimeBase = time };
 
-            filter.TimeOffset = 60;
+            filter.HeatBlockTemperature = 60;
             Assert.Equal(60, filter.Value, 1);
 
-            filter.TimeOffset = 90;
+            filter.HeatBlockTemperature = 90;
             var heating = filter.Value;
             Thread.Sleep(200);
             Assert.InRange(heating, 58, 88);
             Assert.Equal(75 + (90 - 76.5) * 20 / 20.5, filter.Value, 6);
 
-            filter.TimeOffset = 30;
+            filter.HeatBlockTemperature = 30;
             var justAfter = filter.Value;
             Thread.Sleep(200);
             Assert.InRange(justAfter, 40, 88.2);

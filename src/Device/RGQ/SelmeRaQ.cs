@@ -1821,7 +1821,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 if (temperatureFilter != null)
                 {
                     temperatureFilter.SetCoolingFlapOpen(machineStatus.IsCoolingFlapOpen());
-                    temperatureFilter.TimeOffset = chamberSensorTemperature;
+                    temperatureFilter.HeatBlockTemperature = chamberSensorTemperature;
                     estimatedReactionTemperature = temperatureFilter.Compensation.GetTemperature(chamberSensorTemperature);
                 }
             }

@@ -24,24 +24,24 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
 		}
 
 		/// <summary>
-		/// Gets or sets the heat block temperature the filter starts from and follows; it is fed through <see cref="TimeOffset"/>.
+		/// Gets or sets the heat block temperature the filter starts from and follows; it is fed through <see cref="HeatBlockTemperature"/>.
 		/// </summary>
 		public double HeatBlockInitialisationTemperature
 		{
-			get { return this.timeOffset; }
-			set { this.timeOffset = value; }
+			get { return this.heatBlockTemperature; }
+			set { this.heatBlockTemperature = value; }
 		}
 
 		/// <summary>
-		/// Gets or sets the timeOffset of this filter
+		/// Gets or sets the heat block temperature of this filter
 		/// </summary>
-		public double TimeOffset
+		public double HeatBlockTemperature
 		{
-			get { return this.timeOffset; }
+			get { return this.heatBlockTemperature; }
 			set
 			{
-				// Set the time offset 
-				this.timeOffset = value;
+				// Set the heat block temperature 
+				this.heatBlockTemperature = value;
 
 				if (!dataAvailable)
 				{
@@ -75,9 +75,9 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
 		[SuppressMessage("Microsoft.StyleCop.CSharp.NamingRules", "SA1307:AccessibleFieldsMustBeginWithUpperCaseLetter", Justification = "There is a more visible accessor available.")]
 
 		/// <summary>
-		/// The time offset of this filter.
+		/// The heat block temperature of this filter.
 		/// </summary>
-		protected internal double timeOffset;
+		protected internal double heatBlockTemperature;
 
 		/// <summary>
 		/// whether the filter has been initialized
