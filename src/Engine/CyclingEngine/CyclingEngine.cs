@@ -972,20 +972,20 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
             }
 
             TemperatureLogEntry currentState = GetCurrentState();
-            if (lastTemperaturState.Timestamp != new DateTime(0))
+            if (lastTemperatureState.Timestamp != new DateTime(0))
             {
-                if (!TemperaturesEqual(currentState, lastTemperaturState))
+                if (!TemperaturesEqual(currentState, lastTemperatureState))
                 {
-                    temperatureStates.Insert(0, lastTemperaturState.Timestamp);
-                    temperatures.Insert(0, lastTemperaturState.ChamberSensorTemperature);
+                    temperatureStates.Insert(0, lastTemperatureState.Timestamp);
+                    temperatures.Insert(0, lastTemperatureState.ChamberSensorTemperature);
                 }
             }
 
-            var m = new QiagenMessage(CyclingEngine_Debug_UpdateStateHistory_msg, temperatureDrifting, increaseTemperature, previousTemperatureSetting, estimatedReactionTemperature, ramping, lastTemperaturState.Timestamp.TimeOfDay, lastTemperaturState.ChamberSensorTemperature, currentState.Timestamp.TimeOfDay, currentState.ChamberSensorTemperature);
+            var m = new QiagenMessage(CyclingEngine_Debug_UpdateStateHistory_msg, temperatureDrifting, increaseTemperature, previousTemperatureSetting, estimatedReactionTemperature, ramping, lastTemperatureState.Timestamp.TimeOfDay, lastTemperatureState.ChamberSensorTemperature, currentState.Timestamp.TimeOfDay, currentState.ChamberSensorTemperature);
             Log.Debug(m);
 
-            lastTemperaturState.ChamberSensorTemperature = currentState.ChamberSensorTemperature;
-            lastTemperaturState.Timestamp = currentState.Timestamp;
+            lastTemperatureState.ChamberSensorTemperature = currentState.ChamberSensorTemperature;
+            lastTemperatureState.Timestamp = currentState.Timestamp;
         }
 
         private TemperatureLogEntry GetCurrentState()
@@ -1820,7 +1820,7 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
 
         private bool increaseTemperature;
 
-        private TemperatureLogEntry lastTemperaturState;
+        private TemperatureLogEntry lastTemperatureState;
 
         private bool previousRamping;
 
