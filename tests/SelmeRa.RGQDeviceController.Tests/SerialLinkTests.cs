@@ -4,6 +4,7 @@ using System.Threading;
 using SelmeRa.Instrument;
 using SelmeRa.RGQDeviceController.Common;
 using SelmeRa.RGQDeviceController.Common.Exceptions;
+using SelmeRa.RGQDeviceController.Common.Types;
 using SelmeRa.RGQDeviceController.Device;
 using SelmeRa.RGQDeviceController.Device.RGQ;
 using SelmeRa.RGQDeviceController.Device.RGQ.Commands;
@@ -129,6 +130,20 @@ namespace SelmeRa.RGQDeviceController.Tests
             }
         }
 
+        [Fact]
+        public void BytesOutsideACommandAreDroppedAndAReplyFollowedByMoreIsFound()
+        {
+            var port = new ScriptedPort();
+            var handler = new RGQCommunicationHandler(port, new RecordingLog());
+            port.Receive(new byte[] { 0x01, 0x02 });
+            var command = new GetRunCounterCommand();
+            port.Reply = new byte[] { RGQCommand.ANSWER, command.ReturnCommand, 0x89, 0x00, RGQCommand.STOP, RGQCommand.ANSWER, RGQCommand.START, 0, 0, RGQCommand.STOP, 0x01 };
+
+            Assert.True(handler.Execute(command));
+            Assert.Equal(0x89, command.GetByteValue(0));
+            port.Receive(new byte[8190]);
+        }
+
         private static SelmeRaQ Connect(string port, ILog log)
         {
             var device = new SelmeRaQ(port, log);
@@ -150,6 +165,36 @@ namespace SelmeRa.RGQDeviceController.Tests
             var channel = TestRig.Optics().DefaultChannels.Single();
             channel.Gain = 0;
             return channel;
+        }
+
+        /// <summary>
+        /// A serial device that answers each write with the reply it is given.
+        /// </summary>
+        private sealed class ScriptedPort : ISerialDevice
+        {
+            public byte[] Reply { get; set; }
+
+            public string PortName => "scripted";
+
+            public IDeviceInfo DeviceInfo => null;
+
+            public event DataEventHandler DataRXHandler;
+
+            public event DataEventHandler DataTXHandler { add { } remove { } }
+
+            public void Receive(byte[] data) => DataRXHandler(this, new DataEventArgs(data));
+
+            public void Write(byte[] buffer, int length) => Receive(Reply);
+
+            public void Write(byte[] buffer) => Write(buffer, buffer.Length);
+
+            public void Open() { }
+
+            public void Close() { }
+
+            public void Purge() { }
+
+            public void Dispose() { }
         }
     }
 }

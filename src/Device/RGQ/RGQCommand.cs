@@ -234,7 +234,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 			if (bytesReceived > 10)
 			{
 				// offset will hold the location of the start of the data if we find any
-				for (int offset = bytesReceived - 10; offset > 0; offset--)
+				for (int offset = bytesReceived - 10; offset >= 0; offset--)
 				{
 					if (buffer[offset] == RGQCommand.ANSWER)
 					{

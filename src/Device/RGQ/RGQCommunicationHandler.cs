@@ -20,6 +20,8 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
         RGQCommand _command;
 
+        readonly object _receiveLock = new object();
+
         readonly ISerialDevice _serialDevice;
         byte[] _commandData;
         byte[] _responseData;
@@ -29,7 +31,7 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
         {
             _commandData = new byte[COMMAND_PACKET_SIZE];
             _responseData = new byte[INPUT_BUFFER_SIZE];
-            _responseDataLength = -1;
+            _responseDataLength = 0;
 
             _serialDevice = serialDevice;
             _serialDevice.DataRXHandler += ChannelRxHandler;
@@ -93,9 +95,12 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
                 }
                 finally
                 {
-                    cmd.Detach()
-                        .Dispose();
-                    _command = null;
+                    lock (_receiveLock)
+                    {
+                        cmd.Detach()
+                            .Dispose();
+                        _command = null;
+                    }
                 }
             }
             return result;
@@ -111,27 +116,37 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
 
         protected void Prepare()
         {
-            Array.Clear(_responseData, 0, _responseData.Length);
-            _responseDataLength = 0;
+            lock (_receiveLock)
+            {
+                Array.Clear(_responseData, 0, _responseData.Length);
+                _responseDataLength = 0;
+            }
         }
 
         void ChannelRxHandler(object sender, DataEventArgs e)
         {
             var msg = new QiagenMessage(LogMessages.MessageKeys.RGQCommunicationHandler_Debug_ReceivedEvent_msg, e.Data.Length);
             Log.Debug(msg);
-            e.Data.CopyTo(_responseData, _responseDataLength);
-            _responseDataLength += e.Data.Length;
-            try
+            lock (_receiveLock)
             {
-                if (_command != null && _command.TryParseResponse(_responseData, ref _responseDataLength))
+                if (_command == null)
                 {
-                    _command.ParseResponse(_responseData, _responseDataLength);
+                    return;
                 }
-            }
-            catch (Exception e1)
-            {
-                msg = new QiagenMessage(LogMessages.MessageKeys.RGQCommunicationHandler_ParsingError_msg, _command.GetType().Name, e1);
-                Log.Error(msg);
+                e.Data.CopyTo(_responseData, _responseDataLength);
+                _responseDataLength += e.Data.Length;
+                try
+                {
+                    if (_command.TryParseResponse(_responseData, ref _responseDataLength))
+                    {
+                        _command.ParseResponse(_responseData, _responseDataLength);
+                    }
+                }
+                catch (Exception e1)
+                {
+                    msg = new QiagenMessage(LogMessages.MessageKeys.RGQCommunicationHandler_ParsingError_msg, _command.GetType().Name, e1);
+                    Log.Error(msg);
+                }
             }
         }
     }
