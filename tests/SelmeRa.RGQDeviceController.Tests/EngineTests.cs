@@ -86,7 +86,7 @@ namespace SelmeRa.RGQDeviceController.Tests
 
             Assert.Equal(RunExecutionStatus.Succeeded, profile.ExecutionStatus);
             Assert.Equal(new[] { "RunStarted", "ProfileStarted", "StepStarted", "TargetTemperatureHit", "StepComplete" }, events.Take(5));
-            Assert.Equal(new[] { "ProfileComplete", "CleanupStarted", "CleanupDone" }, events.Where(e => e.StartsWith("ProfileComplete") || e.StartsWith("Cleanup")));
+            Assert.Equal(new[] { "ProfileComplete", "CleanupStarted", "CleanupDone", "RunComplete" }, events.Where(e => e.StartsWith("ProfileComplete") || e.StartsWith("Cleanup") || e == "RunComplete"));
             Assert.Contains("SubprofileComplete", events);
             Assert.Equal(2 + 6 + 3, events.Count(e => e == "AcquisitionDone"));
             var readings = profile.ReadingsByTube(pcr, 1)["Green"];
@@ -200,6 +200,18 @@ namespace SelmeRa.RGQDeviceController.Tests
         }
 
         [Fact]
+        public void AStepWithoutAHandlerFailsTheRun()
+        {
+            var profile = RunStructure.CreateInstance();
+            ((RunStructure)profile).AddStep(new UnhandledStep());
+
+            Run(profile);
+
+            Assert.Equal(RunExecutionStatus.Failed, profile.ExecutionStatus);
+            Assert.True(log.Contains(TraceSeverity.Fatal, "CyclingEngine_FatalFailureDuringProfileExecution_msg"));
+        }
+
+        [Fact]
         public void ADisconnectionDuringAHoldEndsTheRunWithoutCleanupCommands()
         {
             var errors = new List<ErrorType>();
@@ -243,6 +255,11 @@ namespace SelmeRa.RGQDeviceController.Tests
             Assert.Throws<QiagenException>(() => bare.Execute(RunStructure.CreateInstance()));
             bare.Device.Rotors.Add(TestRig.CreateRotor());
             Assert.Throws<QiagenException>(() => bare.Execute(RunStructure.CreateInstance()));
+        }
+
+        private sealed class UnhandledStep : RunStep
+        {
+            public override double Temperature => 25;
         }
     }
 }

@@ -829,7 +829,7 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
                         }
                         else
                         {
-                            logMsg = new QiagenMessage(CyclingEngine_InvalidProfileStep_msg);
+                            throw new QiagenException(new QiagenMessage(CyclingEngine_InvalidProfileStep_msg));
                         }
 
                         step.Finish();
@@ -887,7 +887,7 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine
                 }
                 finally
                 {
-                    FireRunComplete();
+                    AsyncFireRunComplete();
                     _runIsExecuted = false;
                     _abortRun = false;
                 }
