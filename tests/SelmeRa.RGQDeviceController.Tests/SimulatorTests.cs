@@ -9,6 +9,7 @@ using SelmeRa.RGQDeviceController.Common;
 using SelmeRa.RGQDeviceController.Device;
 using SelmeRa.RGQDeviceController.Device.Mock;
 using SelmeRa.RGQDeviceController.Device.RGQ;
+using SelmeRa.RGQDeviceController.Device.RGQ.Commands;
 using SelmeRa.RGQDeviceController.Device.ThermalModel;
 using Xunit;
 
@@ -97,6 +98,35 @@ namespace SelmeRa.RGQDeviceController.Tests
             Assert.All(data, value => Assert.InRange(value, 0, 100));
             simulator.SwitchTemperatureControlOff();
             Assert.Throws<InvalidOperationException>(() => simulator.SetReactionTargetTemperature(70));
+        }
+
+        [Fact]
+        public void TheSimulatedInstrumentIsAtTargetOnlyWhenItReachesTheLatestTarget()
+        {
+            var handler = new NullDeviceCommsHandler(new TimeSource { Scale = 100 }, log);
+            Func<bool> atTarget = () =>
+            {
+                var command = new GetStatusCommand();
+                handler.Execute(command);
+                var status = new RGQStatus();
+                status.SetStatus(command.Status);
+                return status.IsAtTargetTemperature();
+            };
+            Func<double> temperature = () =>
+            {
+                var command = new GetTemperatureCommand();
+                handler.Execute(command);
+                return command.Temperature / 100.0;
+            };
+
+            handler.Execute(new SetTemperatureCommand(2500));
+            Assert.True(SpinWait.SpinUntil(atTarget, 5000));
+
+            handler.Execute(new SetTemperatureCommand(6000));
+            Assert.True(SpinWait.SpinUntil(() => temperature() > 26, 5000));
+            handler.Execute(new SetTemperatureCommand(2000));
+            Assert.True(SpinWait.SpinUntil(atTarget, 5000));
+            Assert.InRange(temperature(), 19.8, 20.2);
         }
 
         [Fact]

@@ -438,35 +438,55 @@ namespace SelmeRa.RGQDeviceController.Device.Mock
         /////////////////////////////Temperature ramper///////////////////////////////
         private void RampTemperature()
         {
+            // A ramp ends without reaching its target once a later command has set another target.
+            double target = this.targetTemperature;
             bool ramp_up = (currentTemperature < targetTemperature);
-            bool ramp_down = (currentTemperature > targetTemperature);
+            bool ramp_down = (currentTemperature >= targetTemperature);
             if (ramp_up)
             {
-                while (currentTemperature < targetTemperature)
+                while (currentTemperature < targetTemperature && target == this.targetTemperature)
                 {
                     this.timeBase.Delay(100);
-                    this.currentTemperature += 0.15;
+                    lock (this)
+                    {
+                        this.currentTemperature += 0.15;
+                    }
                 }
 
-                this.status.SetStatus((ushort)(this.status.GetStatus() | 0x2000));
+                lock (this)
+                {
+                    if (target == this.targetTemperature)
+                    {
+                        this.status.SetStatus((ushort)(this.status.GetStatus() | 0x2000));
+                    }
+                }
             }
 
             if (ramp_down)
             {
-                while (currentTemperature > this.targetTemperature)
+                while (currentTemperature > this.targetTemperature && target == this.targetTemperature)
                 {
                     this.timeBase.Delay(100);
-                    this.status.SetFaultStatus((ushort)(this.status.GetFaultStatus() | 0x0080));
+                    lock (this)
+                    {
+                        this.status.SetFaultStatus((ushort)(this.status.GetFaultStatus() | 0x0080));
 
-                    this.currentTemperature -= 0.15;
+                        this.currentTemperature -= 0.15;
+                    }
                 }
 
-                if (this.status.IsCoolingFlapOpen())
+                lock (this)
                 {
-                    this.status.SetFaultStatus((ushort)(this.status.GetFaultStatus() ^ 0x0080));
-                }
+                    if (this.status.IsCoolingFlapOpen())
+                    {
+                        this.status.SetFaultStatus((ushort)(this.status.GetFaultStatus() ^ 0x0080));
+                    }
 
-                this.status.SetStatus((ushort)(this.status.GetStatus() | 0x2000));
+                    if (target == this.targetTemperature)
+                    {
+                        this.status.SetStatus((ushort)(this.status.GetStatus() | 0x2000));
+                    }
+                }
             }
         }
     }
