@@ -560,10 +560,13 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
         {
             get
             {
-                if (heatingRates.Count < 3)
-                    return DefaultHeatingRate;
+                lock (heatingRates)
+                {
+                    if (heatingRates.Count < 3)
+                        return DefaultHeatingRate;
 
-                return heatingRates.Sum() / heatingRates.Count;
+                    return heatingRates.Sum() / heatingRates.Count;
+                }
             }
         }
 
@@ -574,11 +577,14 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
         {
             get
             {
-                var sum = coolingRates.Sum();
-                if (coolingRates.Count < 3 || sum <= 0)
-                    return DefaultCoolingRate;
+                lock (coolingRates)
+                {
+                    var sum = coolingRates.Sum();
+                    if (coolingRates.Count < 3 || sum <= 0)
+                        return DefaultCoolingRate;
 
-                return sum / coolingRates.Count;
+                    return sum / coolingRates.Count;
+                }
             }
         }
 
@@ -2017,17 +2023,23 @@ namespace SelmeRa.RGQDeviceController.Device.RGQ
             {
                 var temperatures = coolingStartTemperatures.Pop();
                 var elapsed = DateTime.Now - temperatures.Timestamp;
-                coolingRates.Enqueue((temperatures.ChamberSensorTemperature - chamberSensorTemperature) / (TimeBase.Scale * elapsed.TotalSeconds));
-                if (coolingRates.Count > HeatExchangeSampleCount)
-                    coolingRates.Dequeue();
+                lock (coolingRates)
+                {
+                    coolingRates.Enqueue((temperatures.ChamberSensorTemperature - chamberSensorTemperature) / (TimeBase.Scale * elapsed.TotalSeconds));
+                    if (coolingRates.Count > HeatExchangeSampleCount)
+                        coolingRates.Dequeue();
+                }
             }
             else if (prevStatus == SelmeRa.RGQDeviceController.Common.Status.Heating && actualStatus != SelmeRa.RGQDeviceController.Common.Status.Heating)
             {
                 var temperatures = heatingStartTemperatures.Pop();
                 var elapsed = DateTime.Now - temperatures.Timestamp;
-                heatingRates.Enqueue((chamberSensorTemperature - temperatures.ChamberSensorTemperature) / (TimeBase.Scale * elapsed.TotalSeconds));
-                if (heatingRates.Count > HeatExchangeSampleCount)
-                    heatingRates.Dequeue();
+                lock (heatingRates)
+                {
+                    heatingRates.Enqueue((chamberSensorTemperature - temperatures.ChamberSensorTemperature) / (TimeBase.Scale * elapsed.TotalSeconds));
+                    if (heatingRates.Count > HeatExchangeSampleCount)
+                        heatingRates.Dequeue();
+                }
             }
         }
     }
