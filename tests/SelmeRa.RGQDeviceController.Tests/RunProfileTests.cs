@@ -88,6 +88,9 @@ namespace SelmeRa.RGQDeviceController.Tests
             Assert.Equal(new[] { 64.0, 65, 66, 67, 68, 69 }, steps.Where(s => s.GetType() == typeof(HoldStep)).Skip(1).Take(6).Select(s => s.Temperature));
             Assert.Equal(6, steps.OfType<NullAcquireStep>().Count());
             Assert.Equal(new[] { 70.0, 71, 72, 72.5 }, steps.OfType<MeltAcquireStep>().Select(s => s.Temperature));
+
+            var falling = RunStructure.CreateInstance().AddMelt(72, 71.7, 0.1, TimeSpan.FromSeconds(5), new[] { Green() }, new[] { 1, 2 }, 1);
+            Assert.Equal(new[] { 72.0, 71.9, 71.8, 71.7 }, falling.Steps.OfType<MeltAcquireStep>().Select(s => Math.Round(s.Temperature, 6)));
         }
 
         [Fact]

@@ -651,7 +651,7 @@ namespace SelmeRa.RGQDeviceController.Engine.Run
             }
 
             if ((!tempDecreasing && finishTemp - currenttemp > MaximumTemperatureDelta) ||
-                (tempDecreasing && finishTemp - currenttemp < MaximumTemperatureDelta))
+                (tempDecreasing && currenttemp - finishTemp > MaximumTemperatureDelta))
             {
                 step = new HoldStep(meltStep, finishTemp, holdTime);
                 step.EstimatedTime = holdTime + GetEstimatedRampTime(GetPreviousTemperature(), finishTemp);
