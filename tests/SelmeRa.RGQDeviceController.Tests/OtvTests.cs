@@ -59,6 +59,10 @@ namespace SelmeRa.RGQDeviceController.Tests
             var previous = new[] { Tuple.Create(50.0, 51.0), Tuple.Create(75.0, 76.5), Tuple.Create(95.0, 97.0) };
             var fromPrevious = otv.GetNewTemperatureInterpolationPoints(MeltedProfile(log, 75.5, 95.5, 49.9), Nominals, previous);
             Assert.Equal(new[] { 50.9, 77.0, 97.5 }, fromPrevious.Select(p => p.Item2));
+
+            // 73.9 °C is the melt's third point, the first that the transform gives.
+            var atTheFirstPoint = otv.GetNewTemperatureInterpolationPoints(MeltedProfile(log, 73.9, 95.5, 49.9), Nominals, null);
+            Assert.Equal(new[] { 50.9, 74.9, 96.5 }, atTheFirstPoint.Select(p => p.Item2));
         }
 
         [Fact]

@@ -328,7 +328,7 @@ namespace SelmeRa.RGQDeviceController.Engine.CyclingEngine.OpticalTemperatureVer
                         }
                     }
                 }
-                if (iPos > 0)
+                if (iPos >= 0)
                 {
                     clearingPoints.Add(data[iPos].SetPointTemperature);
                     sensorClears.Add(data[iPos].SensorTemperature);
