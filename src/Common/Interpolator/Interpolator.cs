@@ -40,7 +40,12 @@ namespace SelmeRa.RGQDeviceController.Common.Interpolator
         public PointPair this[int index]
         {
             get { return _pointCollection[index]; }
-            set { _pointCollection[index] = value; }
+            set
+            {
+                _pointCollection[index] = value;
+                _pointCollectionByX = null;
+                _pointCollectionByY = null;
+            }
         }
 
         /// <summary>
@@ -139,7 +144,6 @@ namespace SelmeRa.RGQDeviceController.Common.Interpolator
             // If there are no points less than the one we're looking for, just use the 1st two points in the list.
             if (nearestIndex == 0)
             {
-                p1 = _pointCollectionByX[1];
                 p0 = _pointCollectionByX[0];
                 
                 // If we are not doing extrapolate then just return the first point because it's the closest.
@@ -147,17 +151,18 @@ namespace SelmeRa.RGQDeviceController.Common.Interpolator
                 {
                     return p0.YValue;
                 }
+                p1 = _pointCollectionByX[1];
             }
             else if (nearestIndex >= _pointCollectionByX.Count)
             {
                 p1 = _pointCollectionByX[_pointCollectionByX.Count - 1];
-                p0 = _pointCollectionByX[_pointCollectionByX.Count - 2];
                 
                 // If we are not doing extrapolate then just return the last point because it's the closest.
                 if (!_allowExtrapolation)
                 {
                     return p1.YValue;
                 }
+                p0 = _pointCollectionByX[_pointCollectionByX.Count - 2];
             }
             else
             {
@@ -208,7 +213,6 @@ namespace SelmeRa.RGQDeviceController.Common.Interpolator
             // If there are no points less than the one we're looking for, just use the 1st two points in the list.
             if (nearestIndex == 0)
             {
-                p1 = _pointCollectionByY[1];
                 p0 = _pointCollectionByY[0];
                 
                 // If we are not doing extrapolate then just return the first point because it's the closest.
@@ -216,17 +220,18 @@ namespace SelmeRa.RGQDeviceController.Common.Interpolator
                 {
                     return p0.XValue;
                 }
+                p1 = _pointCollectionByY[1];
             }
             else if (nearestIndex >= _pointCollectionByY.Count)
             {
                 p1 = _pointCollectionByY[_pointCollectionByY.Count - 1];
-                p0 = _pointCollectionByY[_pointCollectionByY.Count - 2];
                 
                 // If we are not doing extrapolate then just return the last point because it's the closest.
                 if (!_allowExtrapolation)
                 {
                     return p1.XValue;
                 }
+                p0 = _pointCollectionByY[_pointCollectionByY.Count - 2];
             }
             else
             {
