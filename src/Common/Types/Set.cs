@@ -58,7 +58,7 @@ namespace SelmeRa.RGQDeviceController.Common.Types {
             var exclusion = new Set<T>(firstCollection);
 
             if (secondCollection != null) {
-                foreach (var item in secondCollection) {
+                foreach (var item in new Set<T>(secondCollection)) {
                     if (exclusion.Contains(item)) {
                         exclusion.Remove(item);
                     } else {

@@ -154,7 +154,7 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
 
                 T value = matchingRecords.Value(attrVal);
 
-                if (value != null)
+                if (matchingRecords.ValueExists(attrVal))
                 {
                     result.Add(new SMatrixElement<T>(attributes, value));
                 }

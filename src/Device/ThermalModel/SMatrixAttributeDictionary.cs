@@ -40,7 +40,7 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
                 s.AppendFormat("{0} = {1}, ", kvp.Key, kvp.Value);
             }
 
-            s.Length -= 1;
+            s.Length -= this.Count > 0 ? 2 : 1;
             s.Append(")");
 
             return s.ToString();

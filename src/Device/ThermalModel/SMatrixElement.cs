@@ -117,7 +117,7 @@ namespace SelmeRa.RGQDeviceController.Device.ThermalModel
 		/// <returns>A string containing the attributes and the value</returns>
 		public override string ToString()
 		{
-			return this._attributes.ToString() + "=" + this._value.ToString();
+			return this._attributes.ToString() + "=" + this._value;
 		}
 	}
 }
