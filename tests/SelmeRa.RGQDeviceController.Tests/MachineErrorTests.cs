@@ -54,7 +54,8 @@ namespace SelmeRa.RGQDeviceController.Tests
             simulator.RaiseCyclerError(type);
 
             Assert.True(Reported(errors, type));
-            Assert.Equal(Status.Error, simulator.Status);
+            // The error is raised before the status is set.
+            Assert.True(SpinWait.SpinUntil(() => simulator.Status == Status.Error, Timeout));
         }
 
         [Fact]
